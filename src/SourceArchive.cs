@@ -31,28 +31,28 @@ namespace App.Sampling {
 			public DataChunk Data;
 			public UploadPacket(bool o) {
 				Identity = default(PatchHeader);
-				Identity.Name = Localization.StringTable.GetString245().ToCharArray();
-				Identity.Description = Localization.StringTable.GetString246().ToCharArray();
+				Identity.RiffId = Localization.StringTable.GetString245().ToCharArray();
+				Identity.WaveId = Localization.StringTable.GetString246().ToCharArray();
 				Start = new StartChunk(false);
 				Start.Payload = Localization.StringTable.GetString247().ToCharArray();
 				Start.Size = 16u;
 				Table = new TableChunk();
 				Table.Payload = Localization.StringTable.GetString243().ToCharArray();
 				Table.Size = 0u;
-				Table.Table.HeaderSize = 0u;
-				Table.Table.ReservedSize = 0u;
-				Table.Table.Flags = 0;
-				Table.Table.FirstIndex = 0u;
-				Table.Table.LastIndex = 0u;
-				Table.Table.Stride = 0u;
-				Table.Table.Segments = new Segment[1];
-				Table.Table.Segments[0].Start = 0u;
-				Table.Table.Segments[0].Length = 0u;
-				Table.Table.Segments[0].Ordinal = 0u;
-				Table.Table.Segments[0].Stride = 0u;
+				Table.Sampler.Manufacturer = 0u;
+				Table.Sampler.Product = 0u;
+				Table.Sampler.PitchFraction = 0;
+				Table.Sampler.SmpteFormat = 0u;
+				Table.Sampler.SmpteOffset = 0u;
+				Table.Sampler.SamplerDataSize = 0u;
+				Table.Sampler.Loops = new Segment[1];
+				Table.Sampler.Loops[0].CuePointId = 0u;
+				Table.Sampler.Loops[0].Type = 0u;
+				Table.Sampler.Loops[0].Fraction = 0u;
+				Table.Sampler.Loops[0].PlayCount = 0u;
 				Data = new DataChunk();
 				Data.Payload = Localization.StringTable.GetString248().ToCharArray();
-				Data.Fragments = new Fragment[1];
+				Data.Blocks = new Fragment[1];
 			}
 		}
 		public class ChunkBase {
@@ -61,84 +61,84 @@ namespace App.Sampling {
 			public uint Size;
 		}
 		public class StartChunk : ChunkBase {
-			public ToneInfo Info;
+			public ToneInfo Format;
 
 			public StartChunk(bool o = false) {
-				Info = default(ToneInfo);
+				Format = default(ToneInfo);
 			}
 
 			public struct ToneInfo {
-				public short RootKey;
+				public short FormatTag;
 
-				public short Tuning;
+				public short Channels;
 
-				public uint StartOffset;
+				public uint SampleRate;
 
-				public uint EndOffset;
+				public uint ByteRate;
 
-				public short Velocity;
+				public short BlockAlign;
 
-				public short Volume;
+				public short BitsPerSample;
 			}
 		}
 		public class TableChunk : ChunkBase {
-			public TableInfo Table;
+			public TableInfo Sampler;
 
 			public TableChunk() {
-				Table = default(TableInfo);
+				Sampler = default(TableInfo);
 			}
 
 			internal struct TableInfo {
-				public uint HeaderSize;
+				public uint Manufacturer;
 
-				public uint ReservedSize;
+				public uint Product;
 
-				public uint TotalSize;
+				public uint SamplePeriod;
 
-				public uint Checksum;
+				public uint UnityNote;
 
-				public int Flags;
+				public int PitchFraction;
 
-				public uint FirstIndex;
+				public uint SmpteFormat;
 
-				public uint LastIndex;
+				public uint SmpteOffset;
 
-				public uint IndexCount;
+				public uint LoopCount;
 
-				public uint Stride;
+				public uint SamplerDataSize;
 
-				public Segment[] Segments;
+				public Segment[] Loops;
 
-				public uint BlockA;
+				public uint ExtSource;
 
-				public uint BlockB;
+				public uint ExtFlags;
 
-				public uint BlockC;
+				public uint ExtInverted;
 
-				public uint BlockD;
+				public uint ExtStart;
 
-				public int Marker1;
+				public int ExtDetune;
 
-				public int Marker2;
+				public int ExtFine;
 
-				public int Marker3;
+				public int ExtPan;
 			}
 		}
 		public class DataChunk : ChunkBase {
-			public Fragment[] Fragments;
+			public Fragment[] Blocks;
 		}
 		public struct Segment {
-			public uint Start;
+			public uint CuePointId;
 
-			public uint Length;
+			public uint Type;
 
 			public uint LoopStart;
 
-			public uint LoopLength;
+			public uint LoopEnd;
 
-			public uint Ordinal;
+			public uint Fraction;
 
-			public uint Stride;
+			public uint PlayCount;
 		}
 		public struct Fragment {
 			public byte[] Bytes;
@@ -189,11 +189,11 @@ namespace App.Sampling {
 			Code4100 = 4100
 		}
 		internal struct PatchHeader {
-			public char[] Name;
+			public char[] RiffId;
 
-			public uint Identifier;
+			public uint FileSize;
 
-			public char[] Description;
+			public char[] WaveId;
 		}
 	}
 }
@@ -562,18 +562,18 @@ namespace App.Sampling {
 			List<string> names = new List<string>();
 			foreach (SampleBank2 preset in GetPresets()) {
 				foreach (SampleSlot sample in preset.Samples) {
-					if (!names.Contains(sample.Name())) {
-						names.Add(sample.Name());
-						SetTotalSampleBytes(GetTotalSampleBytes() + sample.Data().Length);
+					if (!names.Contains(sample.Name)) {
+						names.Add(sample.Name);
+						SetTotalSampleBytes(GetTotalSampleBytes() + sample.Data.Length);
 						SetTotalSampleCount(GetTotalSampleCount() + 1);
 					}
 				}
 			}
 			foreach (SampleBank2 wave in GetWaves()) {
 				foreach (SampleSlot sample in wave.Samples) {
-					if (!names.Contains(sample.Name())) {
-						names.Add(sample.Name());
-						SetTotalSampleBytes(GetTotalSampleBytes() + sample.Data().Length);
+					if (!names.Contains(sample.Name)) {
+						names.Add(sample.Name);
+						SetTotalSampleBytes(GetTotalSampleBytes() + sample.Data.Length);
 						SetTotalSampleCount(GetTotalSampleCount() + 1);
 					}
 				}
@@ -583,9 +583,9 @@ namespace App.Sampling {
 		public void AddEntry(Availability mode) {
 			if (mode == Availability.Disabled) {
 				SampleBank2 preset = new SampleBank2();
-				preset.Name(Localization.StringTable.GetString220() + (GetPresets().Count + 1).ToString());
-				preset.Mode(mode);
-				preset.Settings(Status.Inactive);
+				preset.Name = Localization.StringTable.GetString220() + (GetPresets().Count + 1).ToString();
+				preset.Mode = mode;
+				preset.Settings = Status.Inactive;
 				GetPresets().Add(preset);
 			}
 			else {
@@ -593,9 +593,9 @@ namespace App.Sampling {
 					return;
 				}
 				SampleBank2 wave = new SampleBank2();
-				wave.Name(Localization.StringTable.GetString221() + (GetWaves().Count + 1).ToString());
-				wave.Mode(mode);
-				wave.Settings(Status.Inactive);
+				wave.Name = Localization.StringTable.GetString221() + (GetWaves().Count + 1).ToString();
+				wave.Mode = mode;
+				wave.Settings = Status.Inactive;
 				GetWaves().Add(wave);
 			}
 			SetModified(true);
@@ -627,14 +627,14 @@ namespace App.Sampling {
 			int sharedIndex = 0;
 			for (int i = 0; i < presetCount; i++) {
 				SampleBank2 preset = new SampleBank2();
-				preset.Mode(Availability.Disabled);
+				preset.Mode = Availability.Disabled;
 				stream.Position = presetOffset * 2 + i * 14;
 				int firstZone = reader.ReadUInt16();
 				byte flags = reader.ReadByte();
 				byte zoneCount = reader.ReadByte();
-				preset.Name(encoding.GetString(reader.ReadBytes(10)).TrimEnd());
+				preset.Name = encoding.GetString(reader.ReadBytes(10)).TrimEnd();
 				bool shared = (flags & 2) == 2;
-				preset.Settings(shared ? Status.Active : Status.Inactive);
+				preset.Settings = shared ? Status.Active : Status.Inactive;
 				for (int j = firstZone; j < firstZone + zoneCount; j++) {
 					SampleSlot sample = new SampleSlot();
 					stream.Position = zoneOffset * 2 + j * 10;
@@ -644,7 +644,7 @@ namespace App.Sampling {
 					sample.Format.Offset = reader.ReadSByte();
 					byte waveform = reader.ReadByte();
 					sample.Format.Waveform = (byte)(waveform & 0x7F);
-					sample.Inverted((waveform & 0x80) != 0);
+					sample.Inverted = (waveform & 0x80) != 0;
 					sample.Format.Detune = reader.ReadSByte();
 					sample.Format.Fine = reader.ReadSByte();
 					sample.Format.Pan = reader.ReadSByte();
@@ -653,9 +653,9 @@ namespace App.Sampling {
 					int sharedShift = sharedLength * sharedIndex / 2;
 					ReadSampleBlock(reader, sample, blockPosition, shared, sharedShift);
 					if (shared && sharedIndex == 0) {
-						sharedLength += sample.Data().Length;
+						sharedLength += sample.Data.Length;
 					}
-					sample.Name(string.Format(Localization.StringTable.GetString224(), preset.Name(), j - firstZone + 1));
+					sample.Name = string.Format(Localization.StringTable.GetString224(), preset.Name, j - firstZone + 1);
 					preset.Samples.Add(sample);
 				}
 				if (shared) {
@@ -665,14 +665,14 @@ namespace App.Sampling {
 			}
 			for (int k = 0; k < waveCount; k++) {
 				SampleBank2 wave = new SampleBank2();
-				wave.Mode(Availability.Enabled);
+				wave.Mode = Availability.Enabled;
 				stream.Position = waveOffset * 2 + k * 12;
 				int blockIndex = reader.ReadUInt16();
-				wave.Name(encoding.GetString(reader.ReadBytes(10)));
+				wave.Name = encoding.GetString(reader.ReadBytes(10));
 				SampleSlot sample = new SampleSlot();
 				int blockPosition = blockOffset * 2 + blockIndex * 14;
 				ReadSampleBlock(reader, sample, blockPosition, false, 0);
-				sample.Name(wave.Name());
+				sample.Name = wave.Name;
 				wave.Samples.Add(sample);
 				GetWaves().Add(wave);
 			}
@@ -684,7 +684,7 @@ namespace App.Sampling {
 			int sharedCount = 0;
 			int sharedZones = 0;
 			for (int i = 0; i < GetPresets().Count; i++) {
-				if (GetPresets()[i].Settings() == Status.Active) {
+				if (GetPresets()[i].Settings == Status.Active) {
 					sharedStart = i;
 					sharedCount = GetPresets().Count - i;
 					sharedZones = GetPresets()[i].Samples.Count;
@@ -700,23 +700,23 @@ namespace App.Sampling {
 				int sharedLength = 0;
 				for (int j = 0; j < sharedZones - 1; j++) {
 					SampleSlot sample = GetPresets()[sharedStart].Samples[j];
-					sharedLength += sample.Data().Length;
+					sharedLength += sample.Data.Length;
 					zones.Add(new ZoneRecord(blocks.Count, sample));
 					blocks.Add(new SampleBlock(position, sample, true));
-					position += sample.Data().Length / 2;
+					position += sample.Data.Length / 2;
 				}
 				SampleSlot last = GetPresets()[sharedStart].Samples[sharedZones - 1];
-				sharedLength += last.Data().Length;
+				sharedLength += last.Data.Length;
 				zones.Add(new ZoneRecord(blocks.Count, last));
 				SampleBlock sharedBlock = new SampleBlock(position, last, true, sharedLength * (sharedCount - 1));
 				blocks.Add(sharedBlock);
-				position += last.Data().Length / 2;
-				int copyOffset = last.Data().Length;
+				position += last.Data.Length / 2;
+				int copyOffset = last.Data.Length;
 				for (int k = sharedStart + 1; k < GetPresets().Count; k++) {
 					foreach (SampleSlot item in GetPresets()[k].Samples) {
-						Array.Copy(item.Data(), 0, sharedBlock.Data, copyOffset, item.Data().Length);
-						copyOffset += item.Data().Length;
-						position += item.Data().Length / 2;
+						Array.Copy(item.Data, 0, sharedBlock.Data, copyOffset, item.Data.Length);
+						copyOffset += item.Data.Length;
+						position += item.Data.Length / 2;
 					}
 				}
 			}
@@ -724,18 +724,18 @@ namespace App.Sampling {
 				if (preset.Samples.Count == 0) {
 					continue;
 				}
-				if (preset.Settings() == Status.Active) {
+				if (preset.Settings == Status.Active) {
 					presetRecords.Add(new PresetRecord(0, preset));
 				}
 				else {
-					if (preset.Settings() != Status.Inactive) {
+					if (preset.Settings != Status.Inactive) {
 						continue;
 					}
 					presetRecords.Add(new PresetRecord(zones.Count, preset));
 					foreach (SampleSlot sample in preset.Samples) {
 						zones.Add(new ZoneRecord(blocks.Count, sample));
 						blocks.Add(new SampleBlock(position, sample));
-						position += sample.Data().Length / 2;
+						position += sample.Data.Length / 2;
 					}
 				}
 			}
@@ -743,7 +743,7 @@ namespace App.Sampling {
 				if (wave.Samples.Count != 0) {
 					waveRecords.Add(new WaveRecord(blocks.Count, wave));
 					blocks.Add(new SampleBlock(position, wave.Samples[0]));
-					position += wave.Samples[0].Data().Length / 2;
+					position += wave.Samples[0].Data.Length / 2;
 				}
 			}
 			stream.Position = 0L;
@@ -819,7 +819,7 @@ namespace App.Sampling {
 			sample.Loop.Start = reader.ReadInt32();
 			sample.Loop.End = reader.ReadUInt16();
 			sample.Loop.End |= reader.ReadByte() << 16;
-			sample.Flags((Permissions)reader.ReadByte());
+			sample.Flags = (Permissions)reader.ReadByte();
 			sample.Loop.Length = reader.ReadInt32();
 			if (!shared) {
 				sample.Loop.Start -= 2;
@@ -832,7 +832,7 @@ namespace App.Sampling {
 			sample.Loop.End -= baseOffset;
 			sample.Loop.Length -= baseOffset;
 			reader.BaseStream.Position = baseOffset * 2;
-			sample.Data(reader.ReadBytes(sample.Loop.Length * 2));
+			sample.Data = reader.ReadBytes(sample.Loop.Length * 2);
 		}
 
 		private static void SortPresets(IList<SampleBank2> list) {
@@ -842,7 +842,7 @@ namespace App.Sampling {
 			while (pass < count - 1 && swapped) {
 				swapped = false;
 				for (int i = 1; i < count - pass; i++) {
-					if (list[i - 1].Settings() == Status.Active && list[i].Settings() == Status.Inactive) {
+					if (list[i - 1].Settings == Status.Active && list[i].Settings == Status.Inactive) {
 						SampleBank2 value = list[i - 1];
 						list[i - 1] = list[i];
 						list[i] = value;
@@ -874,9 +874,9 @@ namespace App.Sampling {
 
 			public PresetRecord(int offset, SampleBank2 preset) {
 				Offset = (ushort)offset;
-				Kind = (byte)(preset.Settings() == Status.Active ? 2 : 0);
+				Kind = (byte)(preset.Settings == Status.Active ? 2 : 0);
 				ZoneCount = (byte)preset.Samples.Count;
-				Name = preset.Name();
+				Name = preset.Name;
 			}
 		}
 
@@ -887,7 +887,7 @@ namespace App.Sampling {
 
 			public WaveRecord(int offset, SampleBank2 wave) {
 				Offset = (ushort)offset;
-				Name = wave.Name();
+				Name = wave.Name;
 			}
 		}
 
@@ -913,7 +913,7 @@ namespace App.Sampling {
 				RootKey = sample.Format.Source;
 				Coarse = sample.Format.Depth;
 				Fine = sample.Format.Offset;
-				Flags = (byte)((sample.Format.Waveform & 0x7F) | (sample.Inverted() ? 0x80 : 0));
+				Flags = (byte)((sample.Format.Waveform & 0x7F) | (sample.Inverted ? 0x80 : 0));
 				Pan = sample.Format.Detune;
 				Attenuation = sample.Format.Fine;
 				Reserved = sample.Format.Pan;
@@ -937,10 +937,10 @@ namespace App.Sampling {
 				Index = (ushort)sample.Loop.Id;
 				DataOffset = sample.Loop.Start + offset + (shared ? 0 : 2);
 				DataEnd = sample.Loop.End + offset;
-				Kind = (byte)sample.Flags();
+				Kind = (byte)sample.Flags;
 				LoopEnd = sample.Loop.Length + offset;
-				Data = new byte[sample.Data().Length + extra];
-				Array.Copy(sample.Data(), Data, sample.Data().Length);
+				Data = new byte[sample.Data.Length + extra];
+				Array.Copy(sample.Data, Data, sample.Data.Length);
 			}
 		}
 	}
@@ -985,10 +985,10 @@ namespace App.Sampling {
 		public sbyte Pan;
 
 		public static readonly ToneDefaults Default = new ToneDefaults {
-			Source = NoteTable.Find(Localization.StringTable.GetString225()).Number,
+			Source = NoteTable.GetByName(Localization.StringTable.GetString225()).Note,
 			Depth = 5,
 			Offset = 0,
-			Waveform = NoteTable.Find(Localization.StringTable.GetString226()).Number,
+			Waveform = NoteTable.GetByName(Localization.StringTable.GetString226()).Note,
 			Detune = 0,
 			Fine = 0,
 			Pan = 0

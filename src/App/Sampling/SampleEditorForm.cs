@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using System.Windows.Forms.DataVisualization.Charting;
 
-using E;
-using f;
-using B;
+using NAudio.Wave;
 using Localization;
 
 namespace App.Sampling {
@@ -16,7 +14,7 @@ namespace App.Sampling {
         private bool textSelected;
         private bool controlsReady;
         private readonly PlaybackEngine engine;
-        private SampleSource source;
+        private WaveStream source;
 
         private readonly SampleBank2 bank;
         private static readonly string[] SupportedExtensions = { StringTable.GetString86(), StringTable.GetString212(), StringTable.GetString213(), StringTable.GetString214() };
@@ -58,7 +56,7 @@ namespace App.Sampling {
 
             nameTextBox.Text = bank.Name;
 
-            if (bank.Mode == Availability.COL) {
+            if (bank.Mode == Availability.Disabled) {
                 Text = StringTable.GetString78();
                 typeLabel.Text = StringTable.GetString79();
 
@@ -104,8 +102,8 @@ namespace App.Sampling {
             }
 
             samplesList.DataSource = bank.Samples;
-            rootNoteComboBox.DataSource = NoteTable.GetNotes().Clone();
-            highNoteComboBox.DataSource = NoteTable.GetNotes().Clone();
+            rootNoteComboBox.DataSource = NoteTable.GetAll().Clone();
+            highNoteComboBox.DataSource = NoteTable.GetAll().Clone();
 
             controlsReady = true;
             RefreshControls();
@@ -135,7 +133,7 @@ namespace App.Sampling {
             int index = samplesList.SelectedIndex;
             if (index > -1) {
                 // Impede que forma de ondas seja gerada enquanto estiver tocando
-                if (engine.GetState() != PlaybackState.PARADO) {
+                if (engine.GetState() != PlaybackState.Stopped) {
                     filterCheckBox.Enabled = true;
                     engine.Stop();
                     return;
@@ -150,7 +148,7 @@ namespace App.Sampling {
                 if (slot.Data == null)
                     return;
 
-                source = new BufferSource(new MemoryStream(slot.Data), new AudioFormat(31250, 16, 1));
+                source = new RawSourceWaveStream(new MemoryStream(slot.Data), new WaveFormat(31250, 16, 1));
 
                 if (source != null && filterCheckBox.Checked) {
                     filterCheckBox.Enabled = false;
@@ -165,7 +163,7 @@ namespace App.Sampling {
         }
 
         private void samplesList_SelectedIndexChanged(object sender, EventArgs e) {
-            buildOctavesButton.Enabled = bank.Mode == Availability.COL && samplesList.Items.Count == 1;
+            buildOctavesButton.Enabled = bank.Mode == Availability.Disabled && samplesList.Items.Count == 1;
 
             int index = samplesList.SelectedIndex;
             if (index > -1 && index >= bank.Samples.Count - 1) {
@@ -265,7 +263,7 @@ namespace App.Sampling {
                             bool inTune;
                             if (slot.ComputeTuning(out inTune)) {
                                 controlsReady = false;
-                                fineTuneUpDown.Value = slot.Format.FineTune;
+                                fineTuneUpDown.Value = slot.Format.Offset;
                                 controlsReady = true;
                             }
 
@@ -285,7 +283,7 @@ namespace App.Sampling {
                     if (!radio.Checked)
                         return;
 
-                    if (bank.Mode == Availability.COL) {
+                    if (bank.Mode == Availability.Disabled) {
                         if (sender == sharedRadio) {
                             bank.Settings = Status.Active;
                         }
@@ -305,14 +303,14 @@ namespace App.Sampling {
                 if (slot != null) {
                     ComboBox comboBox = sender as ComboBox;
                     if (comboBox != null) {
-                        if (bank.Mode == Availability.COL) {
+                        if (bank.Mode == Availability.Disabled) {
                             if (sender == rootNoteComboBox) {
-                                slot.Format.RootNote = (byte)comboBox.SelectedIndex;
+                                slot.Format.Waveform = (byte)comboBox.SelectedIndex;
 
                                 bool inTune;
                                 if (slot.ComputeTuning(out inTune)) {
                                     controlsReady = false;
-                                    fineTuneUpDown.Value = slot.Format.FineTune;
+                                    fineTuneUpDown.Value = slot.Format.Offset;
                                     controlsReady = true;
                                 }
 
@@ -320,7 +318,7 @@ namespace App.Sampling {
                             }
                             else if (sender == highNoteComboBox) {
                                 if (!slot.Inverted) {
-                                    slot.Format.HighNote = (byte)comboBox.SelectedIndex;
+                                    slot.Format.Source = (byte)comboBox.SelectedIndex;
                                 }
                             }
                         }
@@ -333,20 +331,20 @@ namespace App.Sampling {
             if (controlsReady) {
                 NumericUpDown upDown = sender as NumericUpDown;
                 if (upDown != null) {
-                    if (bank.Mode == Availability.COL) {
+                    if (bank.Mode == Availability.Disabled) {
                         int index = samplesList.SelectedIndex;
                         try {
                             if (sender == fineTuneUpDown) {
-                                bank.Samples[index].Format.FineTune = (sbyte)upDown.Value;
+                                bank.Samples[index].Format.Offset = (sbyte)upDown.Value;
                             }
                             else if (sender == levelUpDown) {
-                                bank.Samples[index].Format.Level = (sbyte)upDown.Value;
+                                bank.Samples[index].Format.Detune = (sbyte)upDown.Value;
                             }
                             else if (sender == panUpDown) {
                                 bank.Samples[index].Format.Pan = (sbyte)upDown.Value;
                             }
                             else if (sender == widthUpDown) {
-                                bank.Samples[index].Format.Width = (sbyte)upDown.Value;
+                                bank.Samples[index].Format.Fine = (sbyte)upDown.Value;
                             }
                         }
                         catch {
@@ -386,11 +384,11 @@ namespace App.Sampling {
 
         private void invertedCheckBox_CheckedChanged(object sender, EventArgs e) {
             if (controlsReady) {
-                if (bank.Mode == Availability.COL) {
+                if (bank.Mode == Availability.Disabled) {
                     int index = samplesList.SelectedIndex;
                     bank.Samples[index].Inverted = invertedCheckBox.Checked;
 
-                    highNoteComboBox.SelectedIndex = invertedCheckBox.Checked ? bank.Samples[index].Format.RootNote : bank.Samples[index].Format.HighNote;
+                    highNoteComboBox.SelectedIndex = invertedCheckBox.Checked ? bank.Samples[index].Format.Waveform : bank.Samples[index].Format.Source;
                     highNoteComboBox.Enabled = !invertedCheckBox.Checked;
                 }
                 else {
@@ -420,9 +418,9 @@ namespace App.Sampling {
         }
 
         private void detectRootButton_Click(object sender, EventArgs e) {
-            MatchResult match = NoteTable.FindNote(bank.Samples[samplesList.SelectedIndex].Name);
+            MatchResult match = NoteTable.FindInName(bank.Samples[samplesList.SelectedIndex].Name);
             if (match.Success) {
-                rootNoteComboBox.SelectedIndex = match.NoteNumber;
+                rootNoteComboBox.SelectedIndex = match.Note;
             }
         }
 
@@ -600,7 +598,7 @@ namespace App.Sampling {
             int index = samplesList.SelectedIndex;
 
             if (index < bank.Samples.Count - 1) {
-                int highNote = bank.Samples[index + 1].Format.RootNote - 1;
+                int highNote = bank.Samples[index + 1].Format.Waveform - 1;
                 highNoteComboBox.SelectedIndex = highNote > -1 ? highNote : highNoteComboBox.SelectedIndex;
             }
         }
@@ -672,7 +670,7 @@ namespace App.Sampling {
 
                 if (frequencySum > 0) {
                     frequencyLabel.Text = (frequencySum / count).ToString();
-                    noteLabel.Text = NoteTable.GetNote((int)(noteSum / count)).Name;
+                    noteLabel.Text = NoteTable.GetByNote((int)(noteSum / count)).Name;
                     centsLabel.Text = (centsSum / count).ToString();
                 }
             }
@@ -700,14 +698,14 @@ namespace App.Sampling {
                 sampleEndTextBox.Text = slot.Loop.Length.ToString();
                 idTextBox.Text = slot.Loop.Id.ToString();
 
-                rootNoteComboBox.SelectedIndex = Math.Min(slot.Format.RootNote, (byte)127);
-                highNoteComboBox.SelectedIndex = Math.Min(slot.Inverted ? slot.Format.RootNote : slot.Format.HighNote, (byte)127);
-                highNoteComboBox.Enabled = bank.Mode == Availability.COL && !slot.Inverted;
+                rootNoteComboBox.SelectedIndex = Math.Min(slot.Format.Waveform, (byte)127);
+                highNoteComboBox.SelectedIndex = Math.Min(slot.Inverted ? slot.Format.Waveform : slot.Format.Source, (byte)127);
+                highNoteComboBox.Enabled = bank.Mode == Availability.Disabled && !slot.Inverted;
 
-                fineTuneUpDown.Value = slot.Format.FineTune;
-                levelUpDown.Value = slot.Format.Level;
+                fineTuneUpDown.Value = slot.Format.Offset;
+                levelUpDown.Value = slot.Format.Detune;
                 panUpDown.Value = slot.Format.Pan;
-                widthUpDown.Value = slot.Format.Width;
+                widthUpDown.Value = slot.Format.Fine;
 
                 invertedCheckBox.Checked = slot.Inverted;
 

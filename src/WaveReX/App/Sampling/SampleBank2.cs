@@ -2,11 +2,7 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Runtime.CompilerServices;
-using B;
-using E;
-using b;
-using d;
-using f;
+using NAudio.Wave;
 using Localization;
 
 namespace App.Sampling
@@ -58,7 +54,7 @@ namespace App.Sampling
 			string extension = Path.GetExtension(path);
 			extension = extension.ToLower();
 			string text = extension;
-			SampleSource source;
+			WaveStream source;
 			if (!(text == StringTable.GetString86()))
 			{
 				if (!(text == StringTable.GetString212()))
@@ -67,24 +63,24 @@ namespace App.Sampling
 					{
 						return false;
 					}
-					source = new PcmSampleReader(path);
+					source = new AiffFileReader(path);
 				}
 				else
 				{
-					source = new RawSampleReader(path);
+					source = new RawSourceWaveStream(File.OpenRead(path), new WaveFormat(31250, 16, 1));
 				}
 			}
 			else
 			{
-				source = new WaveReader(path);
+				source = new WaveFileReader(path);
 				try
 				{
-					WaveReader reader = source as WaveReader;
-					foreach (RiffChunk chunk in reader.GetChunks())
+					WaveFileReader reader = source as WaveFileReader;
+					foreach (RiffChunk chunk in reader.ExtraChunks)
 					{
-						if (chunk.Id == StringTable.GetString243())
+						if (chunk.IdentifierAsString == StringTable.GetString243())
 						{
-							byte[] chunkData = reader.ReadChunk(chunk);
+							byte[] chunkData = reader.GetChunkData(chunk);
 							slot.Format.Waveform = (byte)BitConverter.ToInt32(chunkData, 12);
 							slot.Format.Offset = (sbyte)BitConverter.ToInt32(chunkData, 16);
 							int loopCount = BitConverter.ToInt32(chunkData, 28);
@@ -126,7 +122,7 @@ namespace App.Sampling
 			}
 			using (source)
 			{
-				AudioFormat target = new AudioFormat(31250, 1);
+				WaveFormat target = new WaveFormat(31250, 1);
 				if (source.WaveFormat.SampleRate == target.SampleRate && source.WaveFormat.Channels == target.Channels && source.WaveFormat.BitsPerSample == target.BitsPerSample)
 				{
 					byte[] samples = new byte[(source as Stream).Length];
@@ -142,12 +138,12 @@ namespace App.Sampling
 					{
 						Array.Copy(original, 0, repeated, j * original.Length, original.Length);
 					}
-					using (ResamplingReader resampler = new ResamplingReader(new BufferSource(repeated, 0, repeated.Length, source.WaveFormat), target))
+					using (ResamplingReader resampler = new ResamplingReader(new RawSourceWaveStream(repeated, 0, repeated.Length, source.WaveFormat), target))
 					{
 						double ratio = (double)source.WaveFormat.SampleRate / 31250.0;
 						int count = Convert.ToInt32((source as Stream).Length / source.BlockAlign / ratio) * 2;
 						byte[] converted = new byte[count];
-						((IByteReader)resampler).Read(converted, 0, count);
+						((IWaveProvider)resampler).Read(converted, 0, count);
 						slot.Data = converted;
 						slot.NormalizeName();
 						slot.ResetName();

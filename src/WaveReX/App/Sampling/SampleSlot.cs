@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
-using B;
-using d;
-using f;
+using NAudio.Wave;
 using Localization;
 
 namespace App.Sampling
@@ -425,11 +423,11 @@ namespace App.Sampling
 			{
 				Array.Copy(this.Data, 0, buffer, this.Data.Length * i, this.Data.Length);
 			}
-			AudioFormat format = new AudioFormat(31250, 1);
-			using (ResamplingReader resampler = new ResamplingReader(new BufferSource(buffer, 0, buffer.Length, format), targetRate))
+			WaveFormat format = new WaveFormat(31250, 1);
+			using (ResamplingReader resampler = new ResamplingReader(new RawSourceWaveStream(buffer, 0, buffer.Length, format), targetRate))
 			{
 				resampler.Quality = 60;
-				((IByteReader)resampler).Read(buffer, 0, buffer.Length);
+				((IWaveProvider)resampler).Read(buffer, 0, buffer.Length);
 				int length = (int)(buffer.Length / ratio) / repeats;
 				for (int i = 0; i < length; i++)
 				{

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using E;
 using Localization;
 
 namespace App.Sampling {
@@ -247,7 +246,7 @@ namespace App.Sampling {
         void EditListItem(SampleBank2 o) {
             using(SampleEditorForm r = new SampleEditorForm(o, playback)) {
                 if(r.ShowDialog(this) == DialogResult.OK) {
-                    o.Settings = r.GetProject();
+                    o.CopyFrom(r.GetProject());
                     bank.SetModified(true);
                 }
                 this.RefreshTotals();
