@@ -668,7 +668,7 @@ namespace App.Sampling {
 				wave.Mode = Availability.Enabled;
 				stream.Position = waveOffset * 2 + k * 12;
 				int blockIndex = reader.ReadUInt16();
-				wave.Name = encoding.GetString(reader.ReadBytes(10));
+				wave.Name = encoding.GetString(reader.ReadBytes(10)).TrimEnd();
 				SampleSlot sample = new SampleSlot();
 				int blockPosition = blockOffset * 2 + blockIndex * 14;
 				ReadSampleBlock(reader, sample, blockPosition, false, 0);

@@ -26,6 +26,25 @@ namespace App.Sampling {
 			itemDropped += handler;
 		}
 
+		protected override bool IsInputKey(Keys keyData) {
+			return base.IsInputKey(keyData & Keys.KeyCode);
+		}
+
+		protected override void OnKeyDown(KeyEventArgs e) {
+			object selected = SelectedItem;
+			base.OnKeyDown(e);
+			if (e.Control && (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down) && selected != null) {
+				BeginInvoke(new MethodInvoker(() => SelectOnly(selected)));
+			}
+		}
+
+		private void SelectOnly(object item) {
+			int index = Items.IndexOf(item);
+			for (int i = 0; i < Items.Count; i++) {
+				SetSelected(i, i == index);
+			}
+		}
+
 		protected override void OnMouseDown(MouseEventArgs e) {
 			base.OnMouseDown(e);
 			dragStart = e.Location;

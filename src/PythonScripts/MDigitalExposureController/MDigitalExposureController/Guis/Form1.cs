@@ -151,12 +151,14 @@ namespace App.Sampling {
                     if(s != null) {
                         try {
                             if(p.KeyCode == Keys.Down && p.Control && q.SelectedIndex < q.Items.Count - 1) {
+                                int u = q.SelectedIndex + 1;
                                 s.Remove(r);
-                                s.Insert(q.SelectedIndex + 1, r);
+                                s.Insert(u, r);
                                 bank.SetModified(true);
                             } else if(p.KeyCode == Keys.Up && p.Control && q.SelectedIndex > 0) {
+                                int u = q.SelectedIndex - 1;
                                 s.Remove(r);
-                                s.Insert(q.SelectedIndex - 1, r);
+                                s.Insert(u, r);
                                 bank.SetModified(true);
                             } else if(p.KeyCode == Keys.Delete) {
                                 this.ListBoxDelete(q, s);
@@ -200,7 +202,11 @@ namespace App.Sampling {
             saveButton.Enabled = bank.IsModified();
         }
         void LogoPictureBox_Click(object o, EventArgs p) {
-            Process.Start(StringTable.GetString39());
+            if(Environment.OSVersion.Platform == PlatformID.Unix) {
+                Process.Start("xdg-open", StringTable.GetString39());
+            } else {
+                Process.Start(StringTable.GetString39());
+            }
         }
         void AddPresetButton_Click(object o, EventArgs p) {
             bank.AddEntry(Availability.Disabled);
