@@ -15,6 +15,7 @@ namespace WaveReX.Tests {
 		private SampleEditorForm editor;
 
 		public void Dispose() {
+			Ui.StopWatching();
 			if (editor != null) {
 				editor.Close();
 				editor.Dispose();

@@ -15,6 +15,7 @@ namespace WaveReX.Tests {
 		}
 
 		public void Dispose() {
+			Ui.StopWatching();
 			foreach (Form open in new System.Collections.ArrayList(Application.OpenForms)) {
 				if (open is Splash) {
 					open.Close();

@@ -29,15 +29,25 @@ namespace WaveReX.Tests {
 			Call(target, handler, target, EventArgs.Empty);
 		}
 
-		public static void WhenModal(Action<Form> act) {
+		private static int generation;
+
+		public static void StopWatching() {
+			Interlocked.Increment(ref generation);
+		}
+
+		public static void WhenModal(Action<Form> act, bool every = false) {
+			int watch = generation;
+			System.Collections.Generic.HashSet<Form> handled = new System.Collections.Generic.HashSet<Form>();
 			Thread watcher = new Thread(() => {
-				for (int i = 0; i < 400; i++) {
+				for (int i = 0; i < 400 && watch == generation; i++) {
 					Thread.Sleep(25);
 					try {
 						foreach (Form form in Application.OpenForms) {
-							if (form.Modal && form.IsHandleCreated) {
+							if (form.Modal && form.IsHandleCreated && handled.Add(form)) {
 								form.BeginInvoke(new Action(() => act(form)));
-								return;
+								if (!every) {
+									return;
+								}
 							}
 						}
 					}

@@ -15,7 +15,7 @@ namespace App.Sampling {
 			logo.SizeMode = PictureBoxSizeMode.AutoSize;
 			Controls.Add(logo);
 			ClientSize = logo.Size;
-			timer = new System.Threading.Timer(Elapsed, null, 2000, Timeout.Infinite);
+			timer = new System.Threading.Timer(Elapsed, null, 2000, 500);
 		}
 
 		private void Elapsed(object state) {
@@ -23,7 +23,10 @@ namespace App.Sampling {
 		}
 
 		protected override void OnFormClosed(FormClosedEventArgs e) {
-			timer.Dispose();
+			using (ManualResetEvent stopped = new ManualResetEvent(false)) {
+				timer.Dispose(stopped);
+				stopped.WaitOne();
+			}
 			base.OnFormClosed(e);
 		}
 	}
