@@ -76,6 +76,7 @@ namespace App.Sampling {
 			if (args != null && args.GetList() == this && itemDropped != null) {
 				int target = IndexFromPoint(PointToClient(new Point(e.X, e.Y)));
 				itemDropped(this, new ItemDroppedEventArgs(this, args.GetSourceItem(), args.GetSourceIndex(), target));
+				Invalidate();
 			}
 		}
 
