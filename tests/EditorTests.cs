@@ -55,6 +55,14 @@ namespace WaveReX.Tests {
 			Ui.Call(editor, "samplesList_DragDrop", Control<ListBox>("samplesList"), new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
 		}
 
+		private static short Peak(byte[] data, int from, int to) {
+			short peak = 0;
+			for (int i = from; i < to; i++) {
+				peak = Math.Max(peak, BitConverter.ToInt16(data, i * 2));
+			}
+			return peak;
+		}
+
 		private SampleSlot Named(string prefix) {
 			return Bank().Samples.Single(slot => slot.Name.StartsWith(prefix));
 		}
@@ -85,11 +93,7 @@ namespace WaveReX.Tests {
 			Assert.Equal(40, Named("Bass_E2").Format.Waveform);
 			SampleSlot wide = Named("Wide");
 			Assert.Equal(2 * 7812, wide.Data.Length);
-			short peak = 0;
-			for (int i = 1000; i < 7000; i++) {
-				peak = Math.Max(peak, BitConverter.ToInt16(wide.Data, i * 2));
-			}
-			Assert.InRange(peak, 15500, 17000);
+			Assert.InRange(Peak(wide.Data, 1000, 7000), 15500, 17000);
 		}
 
 		[Fact]
@@ -109,12 +113,7 @@ namespace WaveReX.Tests {
 			slot.Loop.Start = 10;
 			slot.Loop.End = 500;
 			slot.Loop.Length = 1900;
-			slot.Format.Waveform = 57;
-			slot.Format.Source = 64;
-			slot.Format.Offset = -7;
-			slot.Format.Detune = -20;
-			slot.Format.Pan = 5;
-			slot.Format.Fine = -3;
+			slot.Format = new ToneDefaults { Waveform = 57, Source = 64, Offset = -7, Detune = -20, Pan = 5, Fine = -3 };
 			slot.Flags = Permissions.Read | Permissions.Execute;
 			slot.SaveSlot(2);
 			Open(Availability.Disabled, slot);
@@ -310,11 +309,7 @@ namespace WaveReX.Tests {
 				Assert.Equal(Permissions.Execute, slot.Flags);
 				Assert.Equal(new[] { slot.Data.Length / 4, 0, slot.Data.Length / 2 }, new[] { slot.Loop.Start, slot.Loop.End, slot.Loop.Length });
 			}
-			short peak = 0;
-			for (int i = 0; i < 512; i++) {
-				peak = Math.Max(peak, BitConverter.ToInt16(Bank().Samples[0].Data, i * 2));
-			}
-			Assert.InRange(peak, 15000, 17500);
+			Assert.InRange(Peak(Bank().Samples[0].Data, 0, 512), 15000, 17500);
 		}
 
 		[Fact]
