@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using App.Sampling;
+using NAudio.Wave;
 using Xunit;
 
 namespace WaveReX.Tests {
@@ -65,6 +66,23 @@ namespace WaveReX.Tests {
 			}
 			AssertSame(bank.GetWaves()[0], loaded.GetWaves()[0]);
 			Assert.Equal("Piano 2", loaded.GetPresets()[0].Samples[1].Name);
+		}
+
+		[Fact]
+		public void ASampleAddedFromAFileAndNeverSelectedIsSavedWithItsDataAndLoop() {
+			string file = Path.Combine(Ui.NewFolder(), "Bass_E2.wav");
+			Ui.WriteWave(file, new WaveFormat(31250, 16, 1), Ui.Sine(7813, 82.41, 31250));
+			SampleBank bank = new SampleBank();
+			bank.AddEntry(Availability.Disabled);
+			Assert.True(bank.GetPresets()[0].LoadSample(file));
+			MemoryStream saved = new MemoryStream();
+			bank.Save(new BankFileStream(saved));
+
+			SampleBank loaded = new SampleBank();
+			loaded.Load(new BankFileStream(new MemoryStream(saved.ToArray())));
+			SampleSlot slot = Assert.Single(loaded.GetPresets()[0].Samples);
+			Assert.Equal(Ui.Bytes(Ui.Sine(7813, 82.41, 31250)), slot.Data);
+			Assert.Equal(new[] { 0, 3906, 7813 }, new[] { slot.Loop.Start, slot.Loop.End, slot.Loop.Length });
 		}
 
 		[Fact]

@@ -174,11 +174,11 @@ namespace WaveReX.Tests {
 
 		[Fact]
 		public void LoopPointsFollowTypingNudgingSwappingAndMemories() {
-			SampleSlot slot = Ui.Slot("Flute", Ui.Sine(1000, 312.5, 31250));
-			slot.Format.Waveform = 69;
-			Open(Availability.Disabled, slot);
+			SampleSlot original = Ui.Slot("Flute", Ui.Sine(1000, 312.5, 31250));
+			original.Format.Waveform = 69;
+			Open(Availability.Disabled, original);
 			Select(0);
-			slot = Bank().Samples[0];
+			SampleSlot slot = Bank().Samples[0];
 			TextBox start = Control<TextBox>("loopStartTextBox");
 			TextBox loop = Control<TextBox>("loopEndTextBox");
 			NumericUpDown fineTune = Control<NumericUpDown>("fineTuneUpDown");
@@ -217,6 +217,7 @@ namespace WaveReX.Tests {
 			Ui.Call(editor, "slotButton_Click", memory, EventArgs.Empty);
 			Assert.Equal(new[] { 930, 1, 1000 }, new[] { slot.Loop.Start, slot.Loop.End, slot.Loop.Length });
 			Assert.Equal("930", start.Text);
+			Assert.False(original.IsSlotSet((int)memory.Tag));
 		}
 
 		[Fact]
@@ -278,6 +279,7 @@ namespace WaveReX.Tests {
 			slot.Inverted = true;
 			string file = Path.Combine(Ui.NewFolder(), "Strings.wav");
 			Assert.True(slot.Save(file));
+			Assert.Equal(new FileInfo(file).Length - 8, BitConverter.ToUInt32(File.ReadAllBytes(file), 4));
 
 			SampleBank2 entry = new SampleBank2();
 			Assert.True(entry.LoadSample(file));
@@ -326,12 +328,18 @@ namespace WaveReX.Tests {
 
 		[Fact]
 		public void AnalyzeShowsThePitchOfTheSelectedSample() {
-			Open(Availability.Disabled, Ui.Slot("Tone", Ui.Sine(15625, 440, 31250)), Ui.Slot("Quiet", new short[15625]));
+			Open(Availability.Disabled, Ui.Slot("Tone", Ui.Sine(15625, 196, 31250)), Ui.Slot("Quiet", new short[15625]));
 			Select(0);
 			Click("analyzeButton");
-			Assert.InRange(double.Parse(Control<Label>("frequencyLabel").Text), 216, 224);
-			Assert.Equal("A3", Control<Label>("noteLabel").Text);
+			Assert.InRange(double.Parse(Control<Label>("frequencyLabel").Text), 96, 100);
+			Assert.Equal("G2", Control<Label>("noteLabel").Text);
 			Assert.InRange(int.Parse(Control<Label>("centsLabel").Text), -30, 30);
+			PitchAnalyzer analyzer = new PitchAnalyzer(20, 4500);
+			analyzer.SetDetailed(true);
+			analyzer.SetSampleRate(31250);
+			analyzer.Analyze(Ui.Sine(31250, 98, 31250).Select(value => value / 32768f).ToArray(), 0);
+			Assert.NotEmpty(analyzer.GetResults());
+			Assert.All(analyzer.GetResults(), result => Assert.Equal("G2", NoteTable.GetByNote(result.GetNote()).Name));
 
 			Select(1);
 			Control<Label>("noteLabel").Text = "none";

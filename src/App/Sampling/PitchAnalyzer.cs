@@ -63,7 +63,7 @@ namespace App.Sampling {
 				lowFrames.Write(filtered, step);
 				highBand.Process(block, 0, filtered, 0, step);
 				highFrames.Write(filtered, step);
-				if (lowFrames.Count == frameLength) {
+				if (lowFrames.Count == frameLength && position >= startOffset + frameLength) {
 					lowFrames.TryRead(lowFrame, lowFrames.Offset, frameLength);
 					highFrames.TryRead(highFrame, highFrames.Offset, frameLength);
 					results.Add(new PitchResult(tracker.DetectPitch(lowFrame, highFrame, frameLength)));

@@ -159,6 +159,7 @@ namespace App.Sampling
 					slot.Format.Source = (byte)Math.Min(match.Note + 11, 127);
 				}
 			}
+			slot.TryResetLoop(this.Mode);
 			this.Samples.Add(slot);
 			return true;
 		}

@@ -100,7 +100,7 @@ namespace App.Sampling
 				packet.Table.Size = (uint)(36 + packet.Table.Sampler.Loops.Length * 24 + packet.Table.Sampler.SamplerDataSize);
 				packet.Data.Blocks[0].Bytes = this.Data;
 				packet.Data.Size = (uint)packet.Data.Blocks[0].Bytes.Length;
-				packet.Identity.FileSize = 44u + packet.Table.Size + packet.Data.Size - 8u;
+				packet.Identity.FileSize = 44u + packet.Table.Size + packet.Data.Size;
 				BinaryWriter writer = new BinaryWriter(stream);
 				writer.Write(packet.Identity.RiffId);
 				writer.Write(packet.Identity.FileSize);
@@ -576,6 +576,7 @@ namespace App.Sampling
 				copy.ZeroCrossings = new ModeSlot[this.ZeroCrossings.Length];
 				Array.Copy(this.ZeroCrossings, copy.ZeroCrossings, this.ZeroCrossings.Length);
 			}
+			copy.savedLoops = (SampleRegion[])this.savedLoops.Clone();
 			return copy;
 		}
 
@@ -603,7 +604,7 @@ namespace App.Sampling
 
 		public ToneDefaults Format = ToneDefaults.Default;
 
-		private readonly SampleRegion[] savedLoops = new SampleRegion[]
+		private SampleRegion[] savedLoops = new SampleRegion[]
 		{
 			SampleRegion.Empty,
 			SampleRegion.Empty,
