@@ -71,7 +71,8 @@ namespace WaveReX.Tests {
 		[Fact]
 		public void ASampleAddedFromAFileAndNeverSelectedIsSavedWithItsDataAndLoop() {
 			string file = Path.Combine(Ui.NewFolder(), "Bass_E2.wav");
-			Ui.WriteWave(file, new WaveFormat(31250, 16, 1), Ui.Sine(7813, 82.41, 31250));
+			short[] tone = Ui.Sine(7813, 82.41, 31250);
+			Ui.WriteWave(file, new WaveFormat(31250, 16, 1), tone);
 			SampleBank bank = new SampleBank();
 			bank.AddEntry(Availability.Disabled);
 			Assert.True(bank.GetPresets()[0].LoadSample(file));
@@ -81,7 +82,7 @@ namespace WaveReX.Tests {
 			SampleBank loaded = new SampleBank();
 			loaded.Load(new BankFileStream(new MemoryStream(saved.ToArray())));
 			SampleSlot slot = Assert.Single(loaded.GetPresets()[0].Samples);
-			Assert.Equal(Ui.Bytes(Ui.Sine(7813, 82.41, 31250)), slot.Data);
+			Assert.Equal(Ui.Bytes(tone), slot.Data);
 			Assert.Equal(new[] { 0, 3906, 7813 }, new[] { slot.Loop.Start, slot.Loop.End, slot.Loop.Length });
 		}
 
