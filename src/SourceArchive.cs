@@ -964,7 +964,7 @@ namespace App.Sampling {
 
 		public bool HasRange() {
 			if (Start != -1 && End != -1) {
-				return Length != 1;
+				return Length != -1;
 			}
 			return false;
 		}

@@ -226,6 +226,10 @@ namespace WaveReX.Tests {
 			SampleSlot high = Ui.Slot("Pad_C5", Ui.Sine(400, 100, 31250));
 			high.Format.Waveform = 72;
 			Open(Availability.Disabled, low, high);
+			Select(-1);
+			Click("detectRootButton");
+			Control<CheckBox>("invertedCheckBox").Checked = true;
+			Assert.Equal(new byte[] { 60, 72 }, Bank().Samples.Select(slot => slot.Format.Waveform));
 			Select(0);
 			low = Bank().Samples[0];
 			high = Bank().Samples[1];
@@ -280,6 +284,7 @@ namespace WaveReX.Tests {
 			string file = Path.Combine(Ui.NewFolder(), "Strings.wav");
 			Assert.True(slot.Save(file));
 			Assert.Equal(new FileInfo(file).Length - 8, BitConverter.ToUInt32(File.ReadAllBytes(file), 4));
+			Assert.Equal(1000u * 32000, BitConverter.ToUInt32(File.ReadAllBytes(file), 52));
 
 			SampleBank2 entry = new SampleBank2();
 			Assert.True(entry.LoadSample(file));
@@ -296,6 +301,10 @@ namespace WaveReX.Tests {
 		public void BuildOctavesMakesEightTunedWavesFromOneCycle() {
 			Open(Availability.Disabled, Ui.Slot("Saw", Ui.Sine(600, 31250.0 / 600, 31250)));
 			Assert.True(Control<Button>("buildOctavesButton").Enabled);
+			Select(0);
+			Control<CheckBox>("zeroCrossingCheckBox").Checked = true;
+			Ui.Call(editor, "adjustButton_Click", Control<Button>("sampleEndBackButton"), EventArgs.Empty);
+			Assert.Equal(301, Bank().Samples[0].Loop.Length);
 			Click("buildOctavesButton");
 			string[] notes = { "B1", "B2", "B3", "B4", "B5", "B6", "B7", "B8" };
 			string[] highs = { "F2", "F3", "F4", "F5", "F6", "F7", "F8", "F9" };
@@ -312,6 +321,9 @@ namespace WaveReX.Tests {
 				Assert.Equal(new[] { slot.Data.Length / 4, 0, slot.Data.Length / 2 }, new[] { slot.Loop.Start, slot.Loop.End, slot.Loop.Length });
 			}
 			Assert.InRange(Peak(Bank().Samples[0].Data, 0, 512), 15000, 17500);
+			Select(0);
+			Ui.Call(editor, "adjustButton_Click", Control<Button>("sampleEndBackButton"), EventArgs.Empty);
+			Assert.InRange(Bank().Samples[0].Loop.Length, 250, 262);
 		}
 
 		[Fact]
@@ -340,6 +352,9 @@ namespace WaveReX.Tests {
 			analyzer.Analyze(Ui.Sine(31250, 98, 31250).Select(value => value / 32768f).ToArray(), 0);
 			Assert.NotEmpty(analyzer.GetResults());
 			Assert.All(analyzer.GetResults(), result => Assert.Equal("G2", NoteTable.GetByNote(result.GetNote()).Name));
+			float[] frame = Ui.Sine(4000, 3000, 31250).Select(value => value / 32768f).ToArray();
+			PitchTracker tracker = new PitchTracker(31250, 20, 8000, 0.01f);
+			Assert.True(System.Threading.Tasks.Task.Run(() => tracker.DetectPitch(frame, frame, frame.Length)).Wait(10000));
 
 			Select(1);
 			Control<Label>("noteLabel").Text = "none";

@@ -154,7 +154,7 @@ namespace App.Sampling
                     framePtr = frame;
                 }
 
-                int samples = distLimit / 10;
+                int samples = Math.Max(1, distLimit / 10);
                 int distStep = Math.Max(1, Math.Min(5, i * 5 / binCount)); // calculate the step distance
 
                 // test for pitch presence using a subset of samples
@@ -420,7 +420,7 @@ namespace App.Sampling
 
         public float NoteToFrequency(float note)
         {
-            if (note < 33f)
+            if (note < FirstNote)
             {
                 return 0f;
             }

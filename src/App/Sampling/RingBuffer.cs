@@ -187,9 +187,9 @@ namespace App.Sampling
             }
 
             int sourceStart = sourceIndex;
-            int sourceEnd = sourceIndex + length;
+            int sourceEnd = sourceIndex + length - 1;
             int destinationStart = destinationIndex;
-            int destinationEnd = destinationIndex + length;
+            int destinationEnd = destinationIndex + length - 1;
 
             if (sourceStart < 0)
             {

@@ -271,6 +271,8 @@ namespace App.Sampling {
                         }
                         catch (FormatException) {
                         }
+                        catch (OverflowException) {
+                        }
                     }
                 }
             }
@@ -386,6 +388,9 @@ namespace App.Sampling {
             if (controlsReady) {
                 if (bank.Mode == Availability.Disabled) {
                     int index = samplesList.SelectedIndex;
+                    if (index < 0)
+                        return;
+
                     bank.Samples[index].Inverted = invertedCheckBox.Checked;
 
                     highNoteComboBox.SelectedIndex = invertedCheckBox.Checked ? bank.Samples[index].Format.Waveform : bank.Samples[index].Format.Source;
@@ -398,26 +403,30 @@ namespace App.Sampling {
         }
 
         private void addButton_Click(object sender, EventArgs e) {
-            OpenFileDialog dialog = new OpenFileDialog();
-            dialog.Multiselect = bank.Mode == Availability.Disabled;
-            dialog.Filter = StringTable.GetString83();
+            using (OpenFileDialog dialog = new OpenFileDialog()) {
+                dialog.Multiselect = bank.Mode == Availability.Disabled;
+                dialog.Filter = StringTable.GetString83();
 
-            if (dialog.ShowDialog() != DialogResult.OK)
-                return;
+                if (dialog.ShowDialog() != DialogResult.OK)
+                    return;
 
-            updatingList = true;
-            samplesList.BeginUpdate();
+                updatingList = true;
+                samplesList.BeginUpdate();
 
-            foreach (string fileName in dialog.FileNames) {
-                AddPath(fileName);
+                foreach (string fileName in dialog.FileNames) {
+                    AddPath(fileName);
+                }
+
+                updatingList = false;
+                samplesList.EndUpdate();
+                samplesList_SelectedIndexChanged(samplesList, new EventArgs());
             }
-
-            updatingList = false;
-            samplesList.EndUpdate();
-            samplesList_SelectedIndexChanged(samplesList, new EventArgs());
         }
 
         private void detectRootButton_Click(object sender, EventArgs e) {
+            if (samplesList.SelectedIndex < 0)
+                return;
+
             MatchResult match = NoteTable.FindInName(bank.Samples[samplesList.SelectedIndex].Name);
             if (match.Success) {
                 rootNoteComboBox.SelectedIndex = match.Note;
@@ -644,7 +653,7 @@ namespace App.Sampling {
                     samples[i / 2] = (float)value / 32768;
                 }
 
-                int repeat = samples.Length >= 8192 ? 1 : 8192 / samples.Length / 2;
+                int repeat = samples.Length >= 4096 ? 1 : 8192 / Math.Max(1, samples.Length) / 2;
 
                 float[] buffer = new float[samples.Length * repeat];
                 for (int i = 0; i < repeat; i++) {

@@ -80,7 +80,13 @@ namespace App.Sampling {
 				int length = libusb_get_string_descriptor_ascii(handle, descriptor[16], text, text.Length);
 				serial = length > 0 ? Encoding.ASCII.GetString(text, 0, length) : string.Empty;
 				byte[] info = new byte[5];
-				SendCommand(true, InfoRequest, 0, 0, info);
+				try {
+					SendCommand(true, InfoRequest, 0, 0, info);
+				}
+				catch (ProtocolException) {
+					libusb_close(handle);
+					throw;
+				}
 				Info.MemorySize = BitConverter.ToUInt32(info, 0);
 				Info.IsProtected = info[4] != 0;
 			}

@@ -167,6 +167,7 @@ namespace App.Sampling
 		public SampleBank2 Clone()
 		{
 			SampleBank2 bank = (SampleBank2)this.MemberwiseClone();
+			bank.PropertyChanged = null;
 			bank.Samples = new BindingList<SampleSlot>();
 			foreach (SampleSlot slot in this.Samples)
 			{

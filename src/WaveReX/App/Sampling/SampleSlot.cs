@@ -54,6 +54,7 @@ namespace App.Sampling
 			set
 			{
 				this.data = value;
+				this.zeroCrossings = null;
 			}
 		}
 
@@ -83,7 +84,7 @@ namespace App.Sampling
 				packet.Start.Format.BitsPerSample = 16;
 				packet.Start.Format.BlockAlign = (short)(channels * ((packet.Start.Format.BitsPerSample + 7) / 8));
 				packet.Start.Format.ByteRate = (uint)(31250 * packet.Start.Format.BlockAlign);
-				packet.Table.Sampler.SamplePeriod = (uint)(Math.Pow(10.0, 9.0) * sampleCount) / 31250u;
+				packet.Table.Sampler.SamplePeriod = (uint)(Math.Pow(10.0, 9.0) * sampleCount / 31250u);
 				packet.Table.Sampler.UnityNote = this.Format.Waveform;
 				packet.Table.Sampler.PitchFraction = Convert.ToInt32(this.Format.Offset);
 				packet.Table.Sampler.LoopCount = 1u;
@@ -428,7 +429,7 @@ namespace App.Sampling
 			{
 				resampler.Quality = 60;
 				((IWaveProvider)resampler).Read(buffer, 0, buffer.Length);
-				int length = (int)(buffer.Length / ratio) / repeats;
+				int length = (int)(buffer.Length / ratio) / repeats / 2 * 2;
 				for (int i = 0; i < length; i++)
 				{
 					buffer[i] = buffer[i + length * 2];
@@ -577,6 +578,7 @@ namespace App.Sampling
 				Array.Copy(this.ZeroCrossings, copy.ZeroCrossings, this.ZeroCrossings.Length);
 			}
 			copy.savedLoops = (SampleRegion[])this.savedLoops.Clone();
+			copy.PropertyChanged = null;
 			return copy;
 		}
 
