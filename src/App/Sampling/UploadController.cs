@@ -84,7 +84,7 @@ namespace App.Sampling {
 					SendCommand(true, InfoRequest, 0, 0, info);
 				}
 				catch (ProtocolException) {
-					libusb_close(handle);
+					Close();
 					throw;
 				}
 				Info.MemorySize = BitConverter.ToUInt32(info, 0);
