@@ -15,9 +15,9 @@ namespace App.Sampling {
         readonly PlaybackEngine playback;
         DateTime uploadStart;
         public MainForm() {
-            Splash s = new Splash();
-            s.FormClosed += new FormClosedEventHandler(this.SplashClosed);
-            s.Show();
+            Splash splash = new Splash();
+            splash.FormClosed += new FormClosedEventHandler(this.SplashClosed);
+            splash.Show();
             this.InitializeComponent();
             Icon = ImageResources.GetAppIcon();
             this.Text = Application.ProductName + StringTable.GetString25() + Application.ProductVersion;
@@ -31,70 +31,70 @@ namespace App.Sampling {
             wavesListBox.DataSource = bank.GetWaves();
             playback = new PlaybackEngine();
         }
-        void SplashClosed(object o, FormClosedEventArgs p) {
+        void SplashClosed(object sender, FormClosedEventArgs e) {
             splashClosed = true;
             Show();
         }
-        protected override void SetVisibleCore(bool o) {
-            base.SetVisibleCore(splashClosed ? o : false);
+        protected override void SetVisibleCore(bool value) {
+            base.SetVisibleCore(splashClosed ? value : false);
         }
         #region Events
-        void PatchComboBox_SelectedIndexChanged(object o, EventArgs p) {
-            UploadController.Patch q = patchComboBox.SelectedItem as UploadController.Patch;
-            if(q != null && q.Info.IsProtected) {
+        void PatchComboBox_SelectedIndexChanged(object sender, EventArgs e) {
+            UploadController.Patch patch = patchComboBox.SelectedItem as UploadController.Patch;
+            if(patch != null && patch.Info.IsProtected) {
                 MessageBox.Show(StringTable.GetString26(), StringTable.GetString27(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                q = null;
+                patch = null;
             }
-            uploader.Select(q);
-            uploadButton.Enabled = q != null;
+            uploader.Select(patch);
+            uploadButton.Enabled = patch != null;
         }
-        void ReloadTimer_Tick(object o, EventArgs p) {
-            UploadController.Patch q = patchComboBox.SelectedItem as UploadController.Patch;
+        void ReloadTimer_Tick(object sender, EventArgs e) {
+            UploadController.Patch patch = patchComboBox.SelectedItem as UploadController.Patch;
             uploader.Reload();
-            if(q != (patchComboBox.SelectedItem as UploadController.Patch)) {
+            if(patch != (patchComboBox.SelectedItem as UploadController.Patch)) {
                 this.PatchComboBox_SelectedIndexChanged(patchComboBox, new EventArgs());
             }
         }
-        void UploadProgressChanged(object o, ProgressChangedEventArgs p) {
-            uploadProgressBar.Value = p.ProgressPercentage;
+        void UploadProgressChanged(object sender, ProgressChangedEventArgs e) {
+            uploadProgressBar.Value = e.ProgressPercentage;
         }
-        void UploadCompleted(object o, RunWorkerCompletedEventArgs p) {
+        void UploadCompleted(object sender, RunWorkerCompletedEventArgs e) {
             uploadButton.Enabled = true;
             patchComboBox.Enabled = true;
-            if((bool)p.Result) {
-                TimeSpan q = DateTime.Now - uploadStart;
-                uploadStatusLabel.Text = StringTable.GetString28() + q.TotalSeconds.ToString(StringTable.GetString29()) + StringTable.GetString30();
+            if((bool)e.Result) {
+                TimeSpan elapsed = DateTime.Now - uploadStart;
+                uploadStatusLabel.Text = StringTable.GetString28() + elapsed.TotalSeconds.ToString(StringTable.GetString29()) + StringTable.GetString30();
             } else {
                 uploadStatusLabel.Text = StringTable.GetString31();
             }
         }
-        void NewButton_Click(object o, EventArgs p) {
+        void NewButton_Click(object sender, EventArgs e) {
             if(!this.ConfirmDiscard()) {
                 return;
             }
             bank.Clear2();
             this.RefreshTotals();
         }
-        void UploadButton_Click(object o, EventArgs p) {
-            UploadController.Patch q = patchComboBox.SelectedItem as UploadController.Patch;
-            if(q != null) {
+        void UploadButton_Click(object sender, EventArgs e) {
+            UploadController.Patch patch = patchComboBox.SelectedItem as UploadController.Patch;
+            if(patch != null) {
                 uploadButton.Enabled = false;
                 patchComboBox.Enabled = false;
                 uploadStatusLabel.Text = string.Empty;
                 try {
-                    bank.SetMaxDataSize((int)q.Info.MemorySize);
-                    MemoryStream r = new MemoryStream(bank.GetMaxDataSize());
-                    bank.Save(r, true);
-                    uploader.Upload(r.ToArray());
+                    bank.SetMaxDataSize((int)patch.Info.MemorySize);
+                    MemoryStream stream = new MemoryStream(bank.GetMaxDataSize());
+                    bank.Save(stream, true);
+                    uploader.Upload(stream.ToArray());
                     uploadStart = DateTime.Now;
-                } catch(SizeMismatchException s) {
+                } catch(SizeMismatchException mismatch) {
                     uploadButton.Enabled = true;
                     patchComboBox.Enabled = true;
                     uploadStatusLabel.Text = string.Empty;
-                    StringBuilder v = new StringBuilder();
-                    v.AppendLine(StringTable.GetString32());
-                    v.AppendFormat(StringTable.GetString33(), s.GetActualLength(), s.GetExpectedLength());
-                    MessageBox.Show(v.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    StringBuilder message = new StringBuilder();
+                    message.AppendLine(StringTable.GetString32());
+                    message.AppendFormat(StringTable.GetString33(), mismatch.GetActualLength(), mismatch.GetExpectedLength());
+                    MessageBox.Show(message.ToString(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 } catch(Exception) {
                     uploadButton.Enabled = true;
                     patchComboBox.Enabled = true;
@@ -102,69 +102,69 @@ namespace App.Sampling {
                 }
             }
         }
-        void SaveButton_Click(object o, EventArgs p) {
-            using(SaveFileDialog q = new SaveFileDialog()) {
-                q.Filter = StringTable.GetString34();
-                if(q.ShowDialog() == DialogResult.OK) {
+        void SaveButton_Click(object sender, EventArgs e) {
+            using(SaveFileDialog dialog = new SaveFileDialog()) {
+                dialog.Filter = StringTable.GetString34();
+                if(dialog.ShowDialog() == DialogResult.OK) {
                     try {
-                        using(FileStream r = File.Open(q.FileName, FileMode.Create)) {
-                            BankFileStream s = new BankFileStream(r);
-                            bank.Save(s, false);
+                        using(FileStream file = File.Open(dialog.FileName, FileMode.Create)) {
+                            BankFileStream stream = new BankFileStream(file);
+                            bank.Save(stream, false);
                             bank.SetModified(false);
                         }
-                    } catch(Exception u) {
-                        File.Delete(q.FileName);
-                        MessageBox.Show(StringTable.GetString35() + u.Message, StringTable.GetString36(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    } catch(Exception ex) {
+                        File.Delete(dialog.FileName);
+                        MessageBox.Show(StringTable.GetString35() + ex.Message, StringTable.GetString36(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     } finally {
                         this.RefreshTotals();
                     }
                 }
             }
         }
-        void OpenButton_Click(object o, EventArgs p) {
+        void OpenButton_Click(object sender, EventArgs e) {
             if(!this.ConfirmDiscard()) {
                 return;
             }
-            using(OpenFileDialog q = new OpenFileDialog()) {
-                q.Filter = StringTable.GetString34();
-                if(q.ShowDialog() == DialogResult.OK) {
+            using(OpenFileDialog dialog = new OpenFileDialog()) {
+                dialog.Filter = StringTable.GetString34();
+                if(dialog.ShowDialog() == DialogResult.OK) {
                     try {
-                        using(FileStream r = File.OpenRead(q.FileName)) {
-                            BankFileStream s = new BankFileStream(r);
-                            bank.Load(s);
+                        using(FileStream file = File.OpenRead(dialog.FileName)) {
+                            BankFileStream stream = new BankFileStream(file);
+                            bank.Load(stream);
                         }
-                    } catch(Exception u) {
+                    } catch(Exception ex) {
                         bank.Clear2();
-                        MessageBox.Show(StringTable.GetString37() + u.Message, StringTable.GetString38(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        MessageBox.Show(StringTable.GetString37() + ex.Message, StringTable.GetString38(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     } finally {
                         this.RefreshTotals();
                     }
                 }
             }
         }
-        void ListBoxKeyDown(object o, KeyEventArgs p) {
-            ListBox q = o as ListBox;
-            if(q != null) {
-                SampleBank2 r = q.SelectedItem as SampleBank2;
-                if(r != null) {
-                    IList s = q.DataSource as IList;
-                    if(s != null) {
+        void ListBoxKeyDown(object sender, KeyEventArgs e) {
+            ListBox list = sender as ListBox;
+            if(list != null) {
+                SampleBank2 entry = list.SelectedItem as SampleBank2;
+                if(entry != null) {
+                    IList items = list.DataSource as IList;
+                    if(items != null) {
                         try {
-                            if(p.KeyCode == Keys.Down && p.Control && q.SelectedIndex < q.Items.Count - 1) {
-                                int u = q.SelectedIndex + 1;
-                                s.Remove(r);
-                                s.Insert(u, r);
+                            if(e.KeyCode == Keys.Down && e.Control && list.SelectedIndex < list.Items.Count - 1) {
+                                int index = list.SelectedIndex + 1;
+                                items.Remove(entry);
+                                items.Insert(index, entry);
                                 bank.SetModified(true);
-                            } else if(p.KeyCode == Keys.Up && p.Control && q.SelectedIndex > 0) {
-                                int u = q.SelectedIndex - 1;
-                                s.Remove(r);
-                                s.Insert(u, r);
+                            } else if(e.KeyCode == Keys.Up && e.Control && list.SelectedIndex > 0) {
+                                int index = list.SelectedIndex - 1;
+                                items.Remove(entry);
+                                items.Insert(index, entry);
                                 bank.SetModified(true);
-                            } else if(p.KeyCode == Keys.Delete) {
-                                this.ListBoxDelete(q, s);
+                            } else if(e.KeyCode == Keys.Delete) {
+                                this.ListBoxDelete(list, items);
                                 bank.SetModified(true);
-                            } else if(p.KeyCode == Keys.Return) {
-                                this.EditListItem(r);
+                            } else if(e.KeyCode == Keys.Return) {
+                                this.EditListItem(entry);
                             }
                             this.RefreshTotals();
                         } catch(ArgumentOutOfRangeException) {
@@ -173,62 +173,62 @@ namespace App.Sampling {
                 }
             }
         }
-        void ListBoxMouseDoubleClick(object o, MouseEventArgs p) {
-            ListBox q = o as ListBox;
-            if(q != null) {
-                q.SelectedIndex = q.IndexFromPoint(p.X, p.Y);
-                SampleBank2 r = q.SelectedItem as SampleBank2;
-                if(r != null) {
-                    this.EditListItem(r);
+        void ListBoxMouseDoubleClick(object sender, MouseEventArgs e) {
+            ListBox list = sender as ListBox;
+            if(list != null) {
+                list.SelectedIndex = list.IndexFromPoint(e.X, e.Y);
+                SampleBank2 entry = list.SelectedItem as SampleBank2;
+                if(entry != null) {
+                    this.EditListItem(entry);
                 }
             }
         }
-        void ListBoxDragDrop(object o, DropListBox.ItemDroppedEventArgs p) {
-            if(!p.IsValid()) {
+        void ListBoxDragDrop(object sender, DropListBox.ItemDroppedEventArgs e) {
+            if(!e.IsValid()) {
                 return;
             }
-            ListBox q = o as ListBox;
-            if(q != null) {
-                BindingList<SampleBank2> r = q.DataSource as BindingList<SampleBank2>;
-                if(r != null && r.Count > p.GetTargetIndex()) {
-                    r[p.GetTargetIndex()].CopyFrom(p.GetSourceItem());
+            ListBox list = sender as ListBox;
+            if(list != null) {
+                BindingList<SampleBank2> entries = list.DataSource as BindingList<SampleBank2>;
+                if(entries != null && entries.Count > e.GetTargetIndex()) {
+                    entries[e.GetTargetIndex()].CopyFrom(e.GetSourceItem());
                     bank.SetModified(true);
                     this.RefreshTotals();
-                    q.Focus();
+                    list.Focus();
                 }
             }
         }
-        void RefreshSaveButton(object o, EventArgs p) {
+        void RefreshSaveButton(object sender, EventArgs e) {
             saveButton.Enabled = bank.IsModified();
         }
-        void LogoPictureBox_Click(object o, EventArgs p) {
+        void LogoPictureBox_Click(object sender, EventArgs e) {
             if(Environment.OSVersion.Platform == PlatformID.Unix) {
                 Process.Start("xdg-open", StringTable.GetString39());
             } else {
                 Process.Start(StringTable.GetString39());
             }
         }
-        void AddPresetButton_Click(object o, EventArgs p) {
+        void AddPresetButton_Click(object sender, EventArgs e) {
             bank.AddEntry(Availability.Disabled);
             this.RefreshTotals();
             presetsListBox.ClearSelected();
             presetsListBox.SelectedIndex = bank.GetPresets().Count - 1;
             presetsListBox.Focus();
         }
-        void RemovePresetButton_Click(object o, EventArgs p) {
+        void RemovePresetButton_Click(object sender, EventArgs e) {
             this.ListBoxDelete(presetsListBox, presetsListBox.DataSource as IList);
             bank.SetModified(true);
             this.RefreshTotals();
             presetsListBox.Focus();
         }
-        void AddWaveButton_Click(object o, EventArgs p) {
+        void AddWaveButton_Click(object sender, EventArgs e) {
             bank.AddEntry(Availability.Enabled);
             this.RefreshTotals();
             wavesListBox.ClearSelected();
             wavesListBox.SelectedIndex = bank.GetWaves().Count - 1;
             wavesListBox.Focus();
         }
-        void RemoveWaveButton_Click(object o, EventArgs p) {
+        void RemoveWaveButton_Click(object sender, EventArgs e) {
             this.ListBoxDelete(wavesListBox, wavesListBox.DataSource as IList);
             bank.SetModified(true);
             this.RefreshTotals();
@@ -241,18 +241,18 @@ namespace App.Sampling {
             sampleCountValue.Text = bank.GetTotalSampleCount().ToString();
             sampleBytesValue.Text = bank.GetTotalSampleBytes().ToString();
         }
-        void ListBoxDelete(ListBox o, IList p) {
-            int[] q = new int[o.SelectedIndices.Count];
-            o.SelectedIndices.CopyTo(q, 0);
-            Array.Reverse(q);
-            foreach(int u in q) {
-                p.RemoveAt(u);
+        void ListBoxDelete(ListBox list, IList items) {
+            int[] indices = new int[list.SelectedIndices.Count];
+            list.SelectedIndices.CopyTo(indices, 0);
+            Array.Reverse(indices);
+            foreach(int index in indices) {
+                items.RemoveAt(index);
             }
         }
-        void EditListItem(SampleBank2 o) {
-            using(SampleEditorForm r = new SampleEditorForm(o, playback)) {
-                if(r.ShowDialog(this) == DialogResult.OK) {
-                    o.CopyFrom(r.GetProject());
+        void EditListItem(SampleBank2 entry) {
+            using(SampleEditorForm editor = new SampleEditorForm(entry, playback)) {
+                if(editor.ShowDialog(this) == DialogResult.OK) {
+                    entry.CopyFrom(editor.GetProject());
                     bank.SetModified(true);
                 }
                 this.RefreshTotals();
