@@ -11,7 +11,7 @@ namespace WaveReX.Tests {
 			slot.Loop.Id = 3;
 			slot.Loop.Start = 0;
 			slot.Loop.End = loopStart;
-			slot.Format = new ToneDefaults { Waveform = root, Source = (byte)(root + 7), Depth = 4, Offset = -6, Detune = -40, Fine = 9, Pan = -2 };
+			slot.Tone = new ToneDefaults { RootNote = root, HighNote = (byte)(root + 7), Depth = 4, FineTune = -6, Level = -40, Width = 9, Pan = -2 };
 			slot.Flags = flags;
 			slot.Inverted = inverted;
 			return slot;
@@ -39,7 +39,7 @@ namespace WaveReX.Tests {
 				Assert.Equal(slot.Loop, loaded.Loop);
 				Assert.Equal(slot.Flags, loaded.Flags);
 				if (expected.Mode == Availability.Disabled) {
-					Assert.Equal(slot.Format, loaded.Format);
+					Assert.Equal(slot.Tone, loaded.Tone);
 					Assert.Equal(slot.Inverted, loaded.Inverted);
 				}
 			}

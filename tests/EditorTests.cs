@@ -86,11 +86,11 @@ namespace WaveReX.Tests {
 			Assert.Equal(4, Bank().Samples.Count);
 			SampleSlot piano = Named("Piano_C4");
 			Assert.Equal(Ui.Bytes(tone), piano.Data);
-			Assert.Equal(60, piano.Format.Waveform);
-			Assert.Equal(71, piano.Format.Source);
+			Assert.Equal(60, piano.Tone.RootNote);
+			Assert.Equal(71, piano.Tone.HighNote);
 			Assert.Equal(Ui.Bytes(tone), Named("Organ").Data);
 			Assert.Equal(Ui.Bytes(tone), Named("Bass_E2").Data);
-			Assert.Equal(40, Named("Bass_E2").Format.Waveform);
+			Assert.Equal(40, Named("Bass_E2").Tone.RootNote);
 			SampleSlot wide = Named("Wide");
 			Assert.Equal(2 * 7812, wide.Data.Length);
 			Assert.InRange(Peak(wide.Data, 1000, 7000), 15500, 17000);
@@ -113,7 +113,7 @@ namespace WaveReX.Tests {
 			slot.Loop.Start = 10;
 			slot.Loop.End = 500;
 			slot.Loop.Length = 1900;
-			slot.Format = new ToneDefaults { Waveform = 57, Source = 64, Offset = -7, Detune = -20, Pan = 5, Fine = -3 };
+			slot.Tone = new ToneDefaults { RootNote = 57, HighNote = 64, FineTune = -7, Level = -20, Pan = 5, Width = -3 };
 			slot.Flags = Permissions.Read | Permissions.Execute;
 			slot.SaveSlot(2);
 			Open(Availability.Disabled, slot);
@@ -175,7 +175,7 @@ namespace WaveReX.Tests {
 		[Fact]
 		public void LoopPointsFollowTypingNudgingSwappingAndMemories() {
 			SampleSlot original = Ui.Slot("Flute", Ui.Sine(1000, 312.5, 31250));
-			original.Format.Waveform = 69;
+			original.Tone.RootNote = 69;
 			Open(Availability.Disabled, original);
 			Select(0);
 			SampleSlot slot = Bank().Samples[0];
@@ -186,14 +186,14 @@ namespace WaveReX.Tests {
 			Control<TextBox>("sampleEndTextBox").Text = "1000";
 			loop.Text = "930";
 			Assert.Equal(930, slot.Loop.End);
-			Assert.Equal(-25, slot.Format.Offset);
+			Assert.Equal(-25, slot.Tone.FineTune);
 			Assert.Equal(-25, fineTune.Value);
 			Assert.Equal(Form.DefaultForeColor, fineTune.ForeColor);
 			loop.Text = "790";
-			Assert.Equal(-25, slot.Format.Offset);
-			slot.Format.Waveform = 60;
+			Assert.Equal(-25, slot.Tone.FineTune);
+			slot.Tone.RootNote = 60;
 			loop.Text = "930";
-			Assert.Equal(-120, slot.Format.Offset);
+			Assert.Equal(-120, slot.Tone.FineTune);
 			Assert.Equal(Color.DarkRed, fineTune.ForeColor);
 
 			start.Text = "0";
@@ -224,25 +224,25 @@ namespace WaveReX.Tests {
 		public void NotesAndSettingsChangeTheSelectedSampleAndSharedFlagsAllOfThem() {
 			SampleSlot low = Ui.Slot("Pad_G3", Ui.Sine(400, 100, 31250));
 			SampleSlot high = Ui.Slot("Pad_C5", Ui.Sine(400, 100, 31250));
-			high.Format.Waveform = 72;
+			high.Tone.RootNote = 72;
 			Open(Availability.Disabled, low, high);
 			Select(-1);
 			Click("detectRootButton");
 			Control<CheckBox>("invertedCheckBox").Checked = true;
-			Assert.Equal(new byte[] { 60, 72 }, Bank().Samples.Select(slot => slot.Format.Waveform));
+			Assert.Equal(new byte[] { 60, 72 }, Bank().Samples.Select(slot => slot.Tone.RootNote));
 			Select(0);
 			low = Bank().Samples[0];
 			high = Bank().Samples[1];
 
 			Click("detectRootButton");
-			Assert.Equal(55, low.Format.Waveform);
+			Assert.Equal(55, low.Tone.RootNote);
 			Click("fitHighNoteButton");
-			Assert.Equal(71, low.Format.Source);
+			Assert.Equal(71, low.Tone.HighNote);
 			Control<NumericUpDown>("levelUpDown").Value = -12;
 			Control<NumericUpDown>("panUpDown").Value = 8;
 			Control<NumericUpDown>("widthUpDown").Value = -4;
 			Control<NumericUpDown>("fineTuneUpDown").Value = 30;
-			Assert.Equal(new sbyte[] { -12, 8, -4, 30 }, new[] { low.Format.Detune, low.Format.Pan, low.Format.Fine, low.Format.Offset });
+			Assert.Equal(new sbyte[] { -12, 8, -4, 30 }, new[] { low.Tone.Level, low.Tone.Pan, low.Tone.Width, low.Tone.FineTune });
 			Control<CheckBox>("invertedCheckBox").Checked = true;
 			Assert.True(low.Inverted);
 			Assert.Equal("G3", Control<ComboBox>("highNoteComboBox").Text);
@@ -278,7 +278,7 @@ namespace WaveReX.Tests {
 			slot.Loop.Start = 12;
 			slot.Loop.End = 300;
 			slot.Loop.Length = 990;
-			slot.Format = new ToneDefaults { Waveform = 57, Source = 66, Offset = -9, Detune = -30, Fine = 7, Pan = -11, Depth = 5 };
+			slot.Tone = new ToneDefaults { RootNote = 57, HighNote = 66, FineTune = -9, Level = -30, Width = 7, Pan = -11, Depth = 5 };
 			slot.Flags = Permissions.Write | Permissions.Delete | Permissions.Execute;
 			slot.Inverted = true;
 			string file = Path.Combine(Ui.NewFolder(), "Strings.wav");
@@ -292,7 +292,7 @@ namespace WaveReX.Tests {
 			Assert.Equal("Strings", loaded.Name);
 			Assert.Equal(slot.Data, loaded.Data);
 			Assert.Equal(slot.Loop, loaded.Loop);
-			Assert.Equal(slot.Format, loaded.Format);
+			Assert.Equal(slot.Tone, loaded.Tone);
 			Assert.Equal(slot.Flags, loaded.Flags);
 			Assert.True(loaded.Inverted);
 		}
@@ -314,9 +314,9 @@ namespace WaveReX.Tests {
 				SampleSlot slot = Bank().Samples[i];
 				Assert.Equal(1024 >> i, slot.Data.Length);
 				Assert.Equal("Saw_" + notes[i], slot.Name);
-				Assert.Equal(NoteTable.GetByName(notes[i]).Note, slot.Format.Waveform);
-				Assert.Equal(NoteTable.GetByName(highs[i]).Note, slot.Format.Source);
-				Assert.Equal(tunings[i], slot.Format.Offset);
+				Assert.Equal(NoteTable.GetByName(notes[i]).Note, slot.Tone.RootNote);
+				Assert.Equal(NoteTable.GetByName(highs[i]).Note, slot.Tone.HighNote);
+				Assert.Equal(tunings[i], slot.Tone.FineTune);
 				Assert.Equal(Permissions.Execute, slot.Flags);
 				Assert.Equal(new[] { slot.Data.Length / 4, 0, slot.Data.Length / 2 }, new[] { slot.Loop.Start, slot.Loop.End, slot.Loop.Length });
 			}
@@ -333,8 +333,8 @@ namespace WaveReX.Tests {
 			Assert.Equal(Status.Active, Bank().Settings);
 			Assert.True(Control<RadioButton>("sharedRadio").Checked);
 			Assert.Equal("Organ", Control<TextBox>("nameTextBox").Text);
-			Assert.Equal(NoteTable.GetByName("B1").Note, Bank().Samples[0].Format.Waveform);
-			Assert.Equal(NoteTable.GetByName("F3").Note, Bank().Samples[1].Format.Source);
+			Assert.Equal(NoteTable.GetByName("B1").Note, Bank().Samples[0].Tone.RootNote);
+			Assert.Equal(NoteTable.GetByName("F3").Note, Bank().Samples[1].Tone.HighNote);
 			Assert.All(Bank().Samples, slot => Assert.Equal(Permissions.Execute, slot.Flags));
 		}
 

@@ -109,7 +109,7 @@ namespace App.Sampling {
 
 				public Segment[] Loops;
 
-				public uint ExtSource;
+				public uint ExtHighNote;
 
 				public uint ExtFlags;
 
@@ -117,9 +117,9 @@ namespace App.Sampling {
 
 				public uint ExtStart;
 
-				public int ExtDetune;
+				public int ExtLevel;
 
-				public int ExtFine;
+				public int ExtWidth;
 
 				public int ExtPan;
 			}
@@ -639,15 +639,15 @@ namespace App.Sampling {
 					SampleSlot sample = new SampleSlot();
 					stream.Position = zoneOffset * 2 + j * 10;
 					int blockIndex = reader.ReadInt16();
-					sample.Format.Source = reader.ReadByte();
-					sample.Format.Depth = reader.ReadSByte();
-					sample.Format.Offset = reader.ReadSByte();
-					byte waveform = reader.ReadByte();
-					sample.Format.Waveform = (byte)(waveform & 0x7F);
-					sample.Inverted = (waveform & 0x80) != 0;
-					sample.Format.Detune = reader.ReadSByte();
-					sample.Format.Fine = reader.ReadSByte();
-					sample.Format.Pan = reader.ReadSByte();
+					sample.Tone.HighNote = reader.ReadByte();
+					sample.Tone.Depth = reader.ReadSByte();
+					sample.Tone.FineTune = reader.ReadSByte();
+					byte rootNote = reader.ReadByte();
+					sample.Tone.RootNote = (byte)(rootNote & 0x7F);
+					sample.Inverted = (rootNote & 0x80) != 0;
+					sample.Tone.Level = reader.ReadSByte();
+					sample.Tone.Width = reader.ReadSByte();
+					sample.Tone.Pan = reader.ReadSByte();
 					reader.ReadSByte();
 					int blockPosition = blockOffset * 2 + blockIndex * 14;
 					int sharedShift = sharedLength * sharedIndex / 2;
@@ -786,13 +786,13 @@ namespace App.Sampling {
 			}
 			foreach (ZoneRecord zone in zones) {
 				writer.Write(zone.Offset);
-				writer.Write(zone.RootKey);
-				writer.Write(zone.Coarse);
-				writer.Write(zone.Fine);
-				writer.Write(zone.Flags);
+				writer.Write(zone.HighNote);
+				writer.Write(zone.Depth);
+				writer.Write(zone.FineTune);
+				writer.Write(zone.RootNote);
+				writer.Write(zone.Level);
+				writer.Write(zone.Width);
 				writer.Write(zone.Pan);
-				writer.Write(zone.Attenuation);
-				writer.Write(zone.Reserved);
 				writer.Write((byte)0);
 			}
 			foreach (SampleBlock block in blocks) {
@@ -894,29 +894,29 @@ namespace App.Sampling {
 		private struct ZoneRecord {
 			public ushort Offset;
 
-			public byte RootKey;
+			public byte HighNote;
 
-			public sbyte Coarse;
+			public sbyte Depth;
 
-			public sbyte Fine;
+			public sbyte FineTune;
 
-			public byte Flags;
+			public byte RootNote;
+
+			public sbyte Level;
+
+			public sbyte Width;
 
 			public sbyte Pan;
 
-			public sbyte Attenuation;
-
-			public sbyte Reserved;
-
 			public ZoneRecord(int offset, SampleSlot sample) {
 				Offset = (ushort)offset;
-				RootKey = sample.Format.Source;
-				Coarse = sample.Format.Depth;
-				Fine = sample.Format.Offset;
-				Flags = (byte)((sample.Format.Waveform & 0x7F) | (sample.Inverted ? 0x80 : 0));
-				Pan = sample.Format.Detune;
-				Attenuation = sample.Format.Fine;
-				Reserved = sample.Format.Pan;
+				HighNote = sample.Tone.HighNote;
+				Depth = sample.Tone.Depth;
+				FineTune = sample.Tone.FineTune;
+				RootNote = (byte)((sample.Tone.RootNote & 0x7F) | (sample.Inverted ? 0x80 : 0));
+				Level = sample.Tone.Level;
+				Width = sample.Tone.Width;
+				Pan = sample.Tone.Pan;
 			}
 		}
 
@@ -970,27 +970,27 @@ namespace App.Sampling {
 		}
 	}
 	public struct ToneDefaults {
-		public byte Source;
+		public byte HighNote;
 
 		public sbyte Depth;
 
-		public sbyte Offset;
+		public sbyte FineTune;
 
-		public byte Waveform;
+		public byte RootNote;
 
-		public sbyte Detune;
+		public sbyte Level;
 
-		public sbyte Fine;
+		public sbyte Width;
 
 		public sbyte Pan;
 
 		public static readonly ToneDefaults Default = new ToneDefaults {
-			Source = NoteTable.GetByName(Localization.StringTable.GetString225()).Note,
+			HighNote = NoteTable.GetByName(Localization.StringTable.GetString225()).Note,
 			Depth = 5,
-			Offset = 0,
-			Waveform = NoteTable.GetByName(Localization.StringTable.GetString226()).Note,
-			Detune = 0,
-			Fine = 0,
+			FineTune = 0,
+			RootNote = NoteTable.GetByName(Localization.StringTable.GetString226()).Note,
+			Level = 0,
+			Width = 0,
 			Pan = 0
 		};
 	}

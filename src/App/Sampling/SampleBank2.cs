@@ -81,8 +81,8 @@ namespace App.Sampling
 						if (chunk.IdentifierAsString == StringTable.GetString243())
 						{
 							byte[] chunkData = reader.GetChunkData(chunk);
-							slot.Format.Waveform = (byte)BitConverter.ToInt32(chunkData, 12);
-							slot.Format.Offset = (sbyte)BitConverter.ToInt32(chunkData, 16);
+							slot.Tone.RootNote = (byte)BitConverter.ToInt32(chunkData, 12);
+							slot.Tone.FineTune = (sbyte)BitConverter.ToInt32(chunkData, 16);
 							int loopCount = BitConverter.ToInt32(chunkData, 28);
 							int offset = 36;
 							int i = 0;
@@ -99,13 +99,13 @@ namespace App.Sampling
 							}
 							if (BitConverter.ToInt32(chunkData, 32) == 28 && chunkData.Length >= offset + 28)
 							{
-								slot.Format.Source = (byte)BitConverter.ToInt32(chunkData, offset);
+								slot.Tone.HighNote = (byte)BitConverter.ToInt32(chunkData, offset);
 								slot.Flags = (Permissions)BitConverter.ToInt32(chunkData, offset + 4);
 								slot.Inverted = BitConverter.ToInt32(chunkData, offset + 8) > 0;
 								slot.Loop.Start = (int)BitConverter.ToUInt32(chunkData, offset + 12);
-								slot.Format.Detune = (sbyte)BitConverter.ToInt32(chunkData, offset + 16);
-								slot.Format.Fine = (sbyte)BitConverter.ToInt32(chunkData, offset + 20);
-								slot.Format.Pan = (sbyte)BitConverter.ToInt32(chunkData, offset + 24);
+								slot.Tone.Level = (sbyte)BitConverter.ToInt32(chunkData, offset + 16);
+								slot.Tone.Width = (sbyte)BitConverter.ToInt32(chunkData, offset + 20);
+								slot.Tone.Pan = (sbyte)BitConverter.ToInt32(chunkData, offset + 24);
 							}
 							hasSamplerChunk = true;
 						}
@@ -113,7 +113,7 @@ namespace App.Sampling
 				}
 				catch (Exception)
 				{
-					slot.Format = ToneDefaults.Default;
+					slot.Tone = ToneDefaults.Default;
 					slot.Loop = SampleRegion.Empty;
 					slot.Flags = Permissions.None;
 					slot.Inverted = false;
@@ -155,8 +155,8 @@ namespace App.Sampling
 				MatchResult match = NoteTable.FindInName(slot.Name);
 				if (match.Success)
 				{
-					slot.Format.Waveform = match.Note;
-					slot.Format.Source = (byte)Math.Min(match.Note + 11, 127);
+					slot.Tone.RootNote = match.Note;
+					slot.Tone.HighNote = (byte)Math.Min(match.Note + 11, 127);
 				}
 			}
 			slot.TryResetLoop(this.Mode);

@@ -263,7 +263,7 @@ namespace App.Sampling {
                             bool inTune;
                             if (slot.ComputeTuning(out inTune)) {
                                 controlsReady = false;
-                                fineTuneUpDown.Value = slot.Format.Offset;
+                                fineTuneUpDown.Value = slot.Tone.FineTune;
                                 controlsReady = true;
                             }
 
@@ -307,12 +307,12 @@ namespace App.Sampling {
                     if (comboBox != null) {
                         if (bank.Mode == Availability.Disabled) {
                             if (sender == rootNoteComboBox) {
-                                slot.Format.Waveform = (byte)comboBox.SelectedIndex;
+                                slot.Tone.RootNote = (byte)comboBox.SelectedIndex;
 
                                 bool inTune;
                                 if (slot.ComputeTuning(out inTune)) {
                                     controlsReady = false;
-                                    fineTuneUpDown.Value = slot.Format.Offset;
+                                    fineTuneUpDown.Value = slot.Tone.FineTune;
                                     controlsReady = true;
                                 }
 
@@ -320,7 +320,7 @@ namespace App.Sampling {
                             }
                             else if (sender == highNoteComboBox) {
                                 if (!slot.Inverted) {
-                                    slot.Format.Source = (byte)comboBox.SelectedIndex;
+                                    slot.Tone.HighNote = (byte)comboBox.SelectedIndex;
                                 }
                             }
                         }
@@ -337,16 +337,16 @@ namespace App.Sampling {
                         int index = samplesList.SelectedIndex;
                         try {
                             if (sender == fineTuneUpDown) {
-                                bank.Samples[index].Format.Offset = (sbyte)upDown.Value;
+                                bank.Samples[index].Tone.FineTune = (sbyte)upDown.Value;
                             }
                             else if (sender == levelUpDown) {
-                                bank.Samples[index].Format.Detune = (sbyte)upDown.Value;
+                                bank.Samples[index].Tone.Level = (sbyte)upDown.Value;
                             }
                             else if (sender == panUpDown) {
-                                bank.Samples[index].Format.Pan = (sbyte)upDown.Value;
+                                bank.Samples[index].Tone.Pan = (sbyte)upDown.Value;
                             }
                             else if (sender == widthUpDown) {
-                                bank.Samples[index].Format.Fine = (sbyte)upDown.Value;
+                                bank.Samples[index].Tone.Width = (sbyte)upDown.Value;
                             }
                         }
                         catch {
@@ -393,7 +393,7 @@ namespace App.Sampling {
 
                     bank.Samples[index].Inverted = invertedCheckBox.Checked;
 
-                    highNoteComboBox.SelectedIndex = invertedCheckBox.Checked ? bank.Samples[index].Format.Waveform : bank.Samples[index].Format.Source;
+                    highNoteComboBox.SelectedIndex = invertedCheckBox.Checked ? bank.Samples[index].Tone.RootNote : bank.Samples[index].Tone.HighNote;
                     highNoteComboBox.Enabled = !invertedCheckBox.Checked;
                 }
                 else {
@@ -607,7 +607,7 @@ namespace App.Sampling {
             int index = samplesList.SelectedIndex;
 
             if (index < bank.Samples.Count - 1) {
-                int highNote = bank.Samples[index + 1].Format.Waveform - 1;
+                int highNote = bank.Samples[index + 1].Tone.RootNote - 1;
                 highNoteComboBox.SelectedIndex = highNote > -1 ? highNote : highNoteComboBox.SelectedIndex;
             }
         }
@@ -707,14 +707,14 @@ namespace App.Sampling {
                 sampleEndTextBox.Text = slot.Loop.Length.ToString();
                 idTextBox.Text = slot.Loop.Id.ToString();
 
-                rootNoteComboBox.SelectedIndex = Math.Min(slot.Format.Waveform, (byte)127);
-                highNoteComboBox.SelectedIndex = Math.Min(slot.Inverted ? slot.Format.Waveform : slot.Format.Source, (byte)127);
+                rootNoteComboBox.SelectedIndex = Math.Min(slot.Tone.RootNote, (byte)127);
+                highNoteComboBox.SelectedIndex = Math.Min(slot.Inverted ? slot.Tone.RootNote : slot.Tone.HighNote, (byte)127);
                 highNoteComboBox.Enabled = bank.Mode == Availability.Disabled && !slot.Inverted;
 
-                fineTuneUpDown.Value = slot.Format.Offset;
-                levelUpDown.Value = slot.Format.Detune;
-                panUpDown.Value = slot.Format.Pan;
-                widthUpDown.Value = slot.Format.Fine;
+                fineTuneUpDown.Value = slot.Tone.FineTune;
+                levelUpDown.Value = slot.Tone.Level;
+                panUpDown.Value = slot.Tone.Pan;
+                widthUpDown.Value = slot.Tone.Width;
 
                 invertedCheckBox.Checked = slot.Inverted;
 

@@ -85,18 +85,18 @@ namespace App.Sampling
 				packet.Start.Format.BlockAlign = (short)(channels * ((packet.Start.Format.BitsPerSample + 7) / 8));
 				packet.Start.Format.ByteRate = (uint)(31250 * packet.Start.Format.BlockAlign);
 				packet.Table.Sampler.SamplePeriod = (uint)(Math.Pow(10.0, 9.0) * sampleCount / 31250u);
-				packet.Table.Sampler.UnityNote = this.Format.Waveform;
-				packet.Table.Sampler.PitchFraction = Convert.ToInt32(this.Format.Offset);
+				packet.Table.Sampler.UnityNote = this.Tone.RootNote;
+				packet.Table.Sampler.PitchFraction = Convert.ToInt32(this.Tone.FineTune);
 				packet.Table.Sampler.LoopCount = 1u;
 				packet.Table.Sampler.Loops[0].LoopStart = (uint)this.Loop.End;
 				packet.Table.Sampler.Loops[0].LoopEnd = (uint)this.Loop.Length;
-				packet.Table.Sampler.ExtSource = this.Format.Source;
+				packet.Table.Sampler.ExtHighNote = this.Tone.HighNote;
 				packet.Table.Sampler.ExtFlags = Convert.ToUInt32(this.Flags);
 				packet.Table.Sampler.ExtInverted = Convert.ToUInt32(this.Inverted);
 				packet.Table.Sampler.ExtStart = (uint)this.Loop.Start;
-				packet.Table.Sampler.ExtDetune = this.Format.Detune;
-				packet.Table.Sampler.ExtFine = this.Format.Fine;
-				packet.Table.Sampler.ExtPan = this.Format.Pan;
+				packet.Table.Sampler.ExtLevel = this.Tone.Level;
+				packet.Table.Sampler.ExtWidth = this.Tone.Width;
+				packet.Table.Sampler.ExtPan = this.Tone.Pan;
 				packet.Table.Sampler.SamplerDataSize = 28u;
 				packet.Table.Size = (uint)(36 + packet.Table.Sampler.Loops.Length * 24 + packet.Table.Sampler.SamplerDataSize);
 				packet.Data.Blocks[0].Bytes = this.Data;
@@ -131,12 +131,12 @@ namespace App.Sampling
 				writer.Write(packet.Table.Sampler.Loops[0].LoopEnd);
 				writer.Write(packet.Table.Sampler.Loops[0].Fraction);
 				writer.Write(packet.Table.Sampler.Loops[0].PlayCount);
-				writer.Write(packet.Table.Sampler.ExtSource);
+				writer.Write(packet.Table.Sampler.ExtHighNote);
 				writer.Write(packet.Table.Sampler.ExtFlags);
 				writer.Write(packet.Table.Sampler.ExtInverted);
 				writer.Write(packet.Table.Sampler.ExtStart);
-				writer.Write(packet.Table.Sampler.ExtDetune);
-				writer.Write(packet.Table.Sampler.ExtFine);
+				writer.Write(packet.Table.Sampler.ExtLevel);
+				writer.Write(packet.Table.Sampler.ExtWidth);
 				writer.Write(packet.Table.Sampler.ExtPan);
 				writer.Write(packet.Data.Payload);
 				writer.Write(packet.Data.Size);
@@ -325,7 +325,7 @@ namespace App.Sampling
 
 		public bool ComputeTuning(out bool inRange)
 		{
-			double frequency = NoteTable.GetByNote(this.Format.Waveform).Frequency;
+			double frequency = NoteTable.GetByNote(this.Tone.RootNote).Frequency;
 			double period = 31250.0 / frequency;
 			double loopLength = this.Loop.Length - this.Loop.End;
 			if (loopLength <= 0.0)
@@ -343,9 +343,9 @@ namespace App.Sampling
 			inRange = cents > -120 && cents < 120;
 			cents = Math.Max(-120, cents);
 			cents = Math.Min(120, cents);
-			if (this.Format.Offset != cents)
+			if (this.Tone.FineTune != cents)
 			{
-				this.Format.Offset = (sbyte)cents;
+				this.Tone.FineTune = (sbyte)cents;
 				return true;
 			}
 			return false;
@@ -358,58 +358,58 @@ namespace App.Sampling
 			region.Start = this.Data.Length / 4;
 			region.End = 0;
 			region.Length = this.Data.Length / 2;
-			ToneDefaults tone = this.Format;
-			tone.Detune = -15;
+			ToneDefaults tone = this.Tone;
+			tone.Level = -15;
 			switch (this.Data.Length / 2)
 			{
 			case 512:
-				tone.Waveform = NoteTable.GetByName(StringTable.GetString227()).Note;
-				tone.Source = NoteTable.GetByName(StringTable.GetString29()).Note;
-				tone.Offset = 14;
+				tone.RootNote = NoteTable.GetByName(StringTable.GetString227()).Note;
+				tone.HighNote = NoteTable.GetByName(StringTable.GetString29()).Note;
+				tone.FineTune = 14;
 				break;
 			case 256:
-				tone.Waveform = NoteTable.GetByName(StringTable.GetString228()).Note;
-				tone.Source = NoteTable.GetByName(StringTable.GetString229()).Note;
-				tone.Offset = 16;
+				tone.RootNote = NoteTable.GetByName(StringTable.GetString228()).Note;
+				tone.HighNote = NoteTable.GetByName(StringTable.GetString229()).Note;
+				tone.FineTune = 16;
 				break;
 			case 128:
-				tone.Waveform = NoteTable.GetByName(StringTable.GetString230()).Note;
-				tone.Source = NoteTable.GetByName(StringTable.GetString231()).Note;
-				tone.Offset = 17;
+				tone.RootNote = NoteTable.GetByName(StringTable.GetString230()).Note;
+				tone.HighNote = NoteTable.GetByName(StringTable.GetString231()).Note;
+				tone.FineTune = 17;
 				break;
 			case 64:
-				tone.Waveform = NoteTable.GetByName(StringTable.GetString232()).Note;
-				tone.Source = NoteTable.GetByName(StringTable.GetString233()).Note;
-				tone.Offset = 19;
+				tone.RootNote = NoteTable.GetByName(StringTable.GetString232()).Note;
+				tone.HighNote = NoteTable.GetByName(StringTable.GetString233()).Note;
+				tone.FineTune = 19;
 				break;
 			case 32:
-				tone.Waveform = NoteTable.GetByName(StringTable.GetString234()).Note;
-				tone.Source = NoteTable.GetByName(StringTable.GetString235()).Note;
-				tone.Offset = 20;
+				tone.RootNote = NoteTable.GetByName(StringTable.GetString234()).Note;
+				tone.HighNote = NoteTable.GetByName(StringTable.GetString235()).Note;
+				tone.FineTune = 20;
 				break;
 			case 16:
-				tone.Waveform = NoteTable.GetByName(StringTable.GetString236()).Note;
-				tone.Source = NoteTable.GetByName(StringTable.GetString237()).Note;
-				tone.Offset = 22;
+				tone.RootNote = NoteTable.GetByName(StringTable.GetString236()).Note;
+				tone.HighNote = NoteTable.GetByName(StringTable.GetString237()).Note;
+				tone.FineTune = 22;
 				break;
 			case 8:
-				tone.Waveform = NoteTable.GetByName(StringTable.GetString238()).Note;
-				tone.Source = NoteTable.GetByName(StringTable.GetString239()).Note;
-				tone.Offset = 23;
+				tone.RootNote = NoteTable.GetByName(StringTable.GetString238()).Note;
+				tone.HighNote = NoteTable.GetByName(StringTable.GetString239()).Note;
+				tone.FineTune = 23;
 				break;
 			case 4:
-				tone.Waveform = NoteTable.GetByName(StringTable.GetString240()).Note;
-				tone.Source = NoteTable.GetByName(StringTable.GetString241()).Note;
-				tone.Offset = 25;
+				tone.RootNote = NoteTable.GetByName(StringTable.GetString240()).Note;
+				tone.HighNote = NoteTable.GetByName(StringTable.GetString241()).Note;
+				tone.FineTune = 25;
 				break;
 			default:
 				return false;
 			}
-			if (this.Flags != setupFlags || !this.Loop.Equals(region) || !this.Format.Equals(tone))
+			if (this.Flags != setupFlags || !this.Loop.Equals(region) || !this.Tone.Equals(tone))
 			{
 				this.Flags = setupFlags;
 				this.Loop = region;
-				this.Format = tone;
+				this.Tone = tone;
 				return true;
 			}
 			return false;
@@ -604,7 +604,7 @@ namespace App.Sampling
 
 		public SampleRegion Loop = SampleRegion.Empty;
 
-		public ToneDefaults Format = ToneDefaults.Default;
+		public ToneDefaults Tone = ToneDefaults.Default;
 
 		private SampleRegion[] savedLoops = new SampleRegion[]
 		{
