@@ -154,7 +154,7 @@ namespace App.Sampling {
             //
             // removePresetButton
             //
-            this.removePresetButton.Image = ImageResources.GetButtonBitmap();
+            this.removePresetButton.Image = ImageResources.GetRemoveBitmap();
             this.removePresetButton.Location = new System.Drawing.Point(195, 365);
             this.removePresetButton.Name = Localization.StringTable.GetString56();
             this.removePresetButton.Size = new System.Drawing.Size(24, 24);
@@ -178,7 +178,7 @@ namespace App.Sampling {
             //
             // addPresetButton
             //
-            this.addPresetButton.Image = ImageResources.GetPanelBitmap();
+            this.addPresetButton.Image = ImageResources.GetAddBitmap();
             this.addPresetButton.Location = new System.Drawing.Point(165, 365);
             this.addPresetButton.Name = Localization.StringTable.GetString58();
             this.addPresetButton.Size = new System.Drawing.Size(24, 24);
@@ -199,7 +199,7 @@ namespace App.Sampling {
             //
             // removeWaveButton
             //
-            this.removeWaveButton.Image = ImageResources.GetButtonBitmap();
+            this.removeWaveButton.Image = ImageResources.GetRemoveBitmap();
             this.removeWaveButton.Location = new System.Drawing.Point(195, 365);
             this.removeWaveButton.Name = Localization.StringTable.GetString61();
             this.removeWaveButton.Size = new System.Drawing.Size(24, 24);
@@ -223,7 +223,7 @@ namespace App.Sampling {
             //
             // addWaveButton
             //
-            this.addWaveButton.Image = ImageResources.GetPanelBitmap();
+            this.addWaveButton.Image = ImageResources.GetAddBitmap();
             this.addWaveButton.Location = new System.Drawing.Point(165, 365);
             this.addWaveButton.Name = Localization.StringTable.GetString63();
             this.addWaveButton.Size = new System.Drawing.Size(24, 24);

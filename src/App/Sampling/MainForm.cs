@@ -72,7 +72,7 @@ namespace App.Sampling {
             if(!this.ConfirmDiscard()) {
                 return;
             }
-            bank.Clear2();
+            bank.Clear();
             this.RefreshTotals();
         }
         void UploadButton_Click(object sender, EventArgs e) {
@@ -134,7 +134,7 @@ namespace App.Sampling {
                             bank.Load(stream);
                         }
                     } catch(Exception ex) {
-                        bank.Clear2();
+                        bank.Clear();
                         MessageBox.Show(StringTable.GetString37() + ex.Message, StringTable.GetString38(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     } finally {
                         this.RefreshTotals();

@@ -378,7 +378,7 @@ namespace App.Sampling {
 			}
 		}
 
-		internal static Bitmap GetPanelBitmap() {
+		internal static Bitmap GetAddBitmap() {
 			return (Bitmap)Manager.GetObject(Localization.StringTable.GetString215(), resourceCulture);
 		}
 
@@ -386,7 +386,7 @@ namespace App.Sampling {
 			return (Icon)Manager.GetObject(Localization.StringTable.GetString216(), resourceCulture);
 		}
 
-		internal static Bitmap GetButtonBitmap() {
+		internal static Bitmap GetRemoveBitmap() {
 			return (Bitmap)Manager.GetObject(Localization.StringTable.GetString217(), resourceCulture);
 		}
 
@@ -549,7 +549,7 @@ namespace App.Sampling {
 			SetMaxDataSize(524288);
 		}
 
-		public void Clear2() {
+		public void Clear() {
 			SetName(Localization.StringTable.GetString77());
 			GetPresets().Clear();
 			GetWaves().Clear();
@@ -602,7 +602,7 @@ namespace App.Sampling {
 		}
 
 		public void Load(Stream stream) {
-			Clear2();
+			Clear();
 			ASCIIEncoding encoding = new ASCIIEncoding();
 			BinaryReader reader = new BinaryReader(stream, encoding, leaveOpen: true);
 			stream.Position = 0L;
