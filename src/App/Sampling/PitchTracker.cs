@@ -12,9 +12,9 @@ namespace App.Sampling
 
         const float StepRatio = 1.005f;  	// ratio between neighbouring search window steps
 
-        const int FirstNote = 0b10101; // 21 (A0) is the first note on a piano
+        const int FirstNote = 21; // A0 is the first note on a piano
 
-        const int LastNote = 0b1101100; // 108 (C8) is the last note on a piano
+        const int LastNote = 108; // C8 is the last note on a piano
 
         const double PI = Math.PI;
         const double NUM2PI = 2.0 * Math.PI;
@@ -63,7 +63,7 @@ namespace App.Sampling
             frequencies = new float[binCount + 10000];
             distortions = new float[binCount];
 
-            double m = 1.0 / Math.Pow(2.0, 0.010416666666666666);
+            double m = 1.0 / Math.Pow(2.0, 1.0 / StepsPerOctave);
 
             double frequencyStep = (double)this.maxFrequency / m;
             for (int i = 0; i < binCount; i++)

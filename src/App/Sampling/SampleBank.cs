@@ -292,7 +292,7 @@ namespace App.Sampling {
 		}
 
 		public void Reload() {
-			devices.Refresh(1155, 41633);
+			devices.Refresh(VendorId, ProductId);
 			if (GetSelected() != null && !devices.GetDevices().Contains(GetSelected())) {
 				SetSelected(null);
 			}
@@ -628,7 +628,7 @@ namespace App.Sampling {
 			for (int i = 0; i < presetCount; i++) {
 				SampleBank2 preset = new SampleBank2();
 				preset.Mode = Availability.Disabled;
-				stream.Position = presetOffset * 2 + i * 14;
+				stream.Position = presetOffset * 2 + i * PresetRecordSize;
 				int firstZone = reader.ReadUInt16();
 				byte flags = reader.ReadByte();
 				byte zoneCount = reader.ReadByte();
@@ -637,7 +637,7 @@ namespace App.Sampling {
 				preset.Settings = shared ? Status.Active : Status.Inactive;
 				for (int j = firstZone; j < firstZone + zoneCount; j++) {
 					SampleSlot sample = new SampleSlot();
-					stream.Position = zoneOffset * 2 + j * 10;
+					stream.Position = zoneOffset * 2 + j * ZoneRecordSize;
 					int blockIndex = reader.ReadInt16();
 					sample.Tone.HighNote = reader.ReadByte();
 					sample.Tone.Depth = reader.ReadSByte();
@@ -666,7 +666,7 @@ namespace App.Sampling {
 			for (int k = 0; k < waveCount; k++) {
 				SampleBank2 wave = new SampleBank2();
 				wave.Mode = Availability.Enabled;
-				stream.Position = waveOffset * 2 + k * 12;
+				stream.Position = waveOffset * 2 + k * WaveRecordSize;
 				int blockIndex = reader.ReadUInt16();
 				wave.Name = encoding.GetString(reader.ReadBytes(10)).TrimEnd();
 				SampleSlot sample = new SampleSlot();
@@ -756,19 +756,19 @@ namespace App.Sampling {
 			writer.Write(offset);
 			writer.Write((ushort)presetRecords.Count);
 			writer.Write((ushort)(presetRecords.Count - sharedCount));
-			offset += presetRecords.Count * 14 / 2;
+			offset += presetRecords.Count * PresetRecordSize / 2;
 			writer.Write(offset);
 			writer.Write((ushort)waveRecords.Count);
 			writer.Write((ushort)0);
-			offset += waveRecords.Count * 12 / 2;
+			offset += waveRecords.Count * WaveRecordSize / 2;
 			writer.Write(offset);
 			writer.Write((ushort)zones.Count);
 			writer.Write((ushort)0);
-			offset += zones.Count * 10 / 2;
+			offset += zones.Count * ZoneRecordSize / 2;
 			writer.Write(offset);
 			writer.Write((ushort)blocks.Count);
 			writer.Write((ushort)0);
-			while (stream.Position < 64L) {
+			while (stream.Position < HeaderSize) {
 				writer.Write((byte)0);
 			}
 			foreach (SampleBlock block in blocks) {

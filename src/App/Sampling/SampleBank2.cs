@@ -143,7 +143,7 @@ namespace App.Sampling
 						double ratio = (double)source.WaveFormat.SampleRate / 31250.0;
 						int count = Convert.ToInt32((source as Stream).Length / source.BlockAlign / ratio) * 2;
 						byte[] converted = new byte[count];
-						((IWaveProvider)resampler).Read(converted, 0, count);
+						resampler.Read(converted, 0, count);
 						slot.Data = converted;
 						slot.NormalizeName();
 						slot.ResetName();

@@ -428,7 +428,7 @@ namespace App.Sampling
 			using (ResamplingReader resampler = new ResamplingReader(new RawSourceWaveStream(buffer, 0, buffer.Length, format), targetRate))
 			{
 				resampler.Quality = 60;
-				((IWaveProvider)resampler).Read(buffer, 0, buffer.Length);
+				resampler.Read(buffer, 0, buffer.Length);
 				int length = (int)(buffer.Length / ratio) / repeats / 2 * 2;
 				for (int i = 0; i < length; i++)
 				{
