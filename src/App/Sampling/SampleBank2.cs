@@ -47,13 +47,10 @@ namespace App.Sampling
 		
 		public bool LoadSample(string path)
 		{
-			SampleSlot newSlot = new SampleSlot();
-			newSlot.Name = Path.GetFileNameWithoutExtension(path);
-			SampleSlot slot = newSlot;
+			SampleSlot slot = new SampleSlot();
+			slot.Name = Path.GetFileNameWithoutExtension(path);
 			bool hasSamplerChunk = false;
-			string extension = Path.GetExtension(path);
-			extension = extension.ToLower();
-			string text = extension;
+			string text = Path.GetExtension(path).ToLower();
 			WaveStream source;
 			if (!(text == StringTable.GetString86()))
 			{
@@ -125,14 +122,14 @@ namespace App.Sampling
 				WaveFormat target = new WaveFormat(31250, 1);
 				if (source.WaveFormat.SampleRate == target.SampleRate && source.WaveFormat.Channels == target.Channels && source.WaveFormat.BitsPerSample == target.BitsPerSample)
 				{
-					byte[] samples = new byte[(source as Stream).Length];
-					(source as Stream).Read(samples, 0, samples.Length);
+					byte[] samples = new byte[source.Length];
+					source.Read(samples, 0, samples.Length);
 					slot.Data = samples;
 				}
 				else
 				{
-					byte[] original = new byte[(source as Stream).Length];
-					(source as Stream).Read(original, 0, original.Length);
+					byte[] original = new byte[source.Length];
+					source.Read(original, 0, original.Length);
 					byte[] repeated = new byte[original.Length * 64];
 					for (int j = 0; j < 64; j++)
 					{
@@ -141,7 +138,7 @@ namespace App.Sampling
 					using (ResamplingReader resampler = new ResamplingReader(new RawSourceWaveStream(repeated, 0, repeated.Length, source.WaveFormat), target))
 					{
 						double ratio = (double)source.WaveFormat.SampleRate / 31250.0;
-						int count = Convert.ToInt32((source as Stream).Length / source.BlockAlign / ratio) * 2;
+						int count = Convert.ToInt32(source.Length / source.BlockAlign / ratio) * 2;
 						byte[] converted = new byte[count];
 						resampler.Read(converted, 0, count);
 						slot.Data = converted;
